@@ -1,0 +1,123 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace App
+{
+    public sealed partial class DesignButton : DesignControlBase
+    {
+        // Label and subscribed text
+        private string labelText = "";
+        private string mainText = "";
+        private string subText = "";
+        private string infoText = "";
+
+        // Controls
+        private System.ComponentModel.IContainer components;
+        private System.Windows.Forms.Label textLabel;
+        private System.Windows.Forms.PictureBox pictureBox;
+        private System.Windows.Forms.Panel panel;
+        private System.Windows.Forms.ToolTip toolTip;
+
+        // Activity flags
+        private bool isActive;
+        private bool isHovered;
+        private bool isPressed;
+        
+        // Design properties
+        private Color backgroundColor = ux.fmn();
+        /// <summary>
+        /// Colors come from calls evaluated per instance, before the constructor body.
+        /// </summary>
+        private Color hoverColor = gd.ejx();
+        private Color activeColor = ra.fev();
+        private Color borderColor = ld.etm();
+        private Color textColor = df.eeb();
+        /// <summary>
+        /// Same source as borderColor, so hover does not change the border unless set later.
+        /// </summary>
+        private Color hoverBorderColor = ld.etm();
+        private Color disabledColor = ke.erq();
+        private ButtonBorderStyle borderStyle = ButtonBorderStyle.Dotted;
+
+        private System.EventHandler clickHandler;
+        private System.Drawing.Bitmap activeImage;
+        private System.Drawing.Bitmap inactiveImage;
+
+        private System.Windows.Forms.Control linkedControl;
+
+        
+
+        public DesignButton(string labelText = "", string mainText = "", string subText = "", string infoText = "")
+        {
+            // Must run first: the lines below use textLabel and toolTip.
+            bdn();
+
+            this.ControlName = "DesignButton";
+            
+            this.textLabel.Font = LayoutHelper.byl(11F, FontStyle.Regular);
+            InstanceHolder38.ham(this.textLabel, mainText);
+            InstanceHolder57.hcc(this.textLabel, labelText);
+            
+            // The fields keep the raw constructor arguments; empty strings when omitted.
+            this.labelText = labelText;
+            this.mainText = mainText;
+            this.subText = subText;
+            this.infoText = infoText;
+            
+            // Double buffering plus painting only in WM_PAINT with UserPaint reduces flicker;
+            // ResizeRedraw repaints the whole control on every resize.
+            SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
+            SetStyle(ControlStyles.AllPaintingInWmPaint, true);
+            SetStyle(ControlStyles.UserPaint, true);
+            SetStyle(ControlStyles.ResizeRedraw, true);
+
+            InstanceHolder18.gxy(this);
+            aej.gfu(this.toolTip, false);
+        }
+
+        /// <summary>
+        /// Same compare-and-swap retry as the other handler lists, so concurrent adds and removes
+        /// are not lost.
+        /// </summary>
+        [System.Runtime.CompilerServices.SpecialName]
+        public void AddClickHandler(System.EventHandler value)
+        {
+            System.EventHandler handler3 = this.clickHandler;
+            System.EventHandler handler2;
+            do
+            {
+                handler2 = handler3;
+                System.EventHandler handler4 = DelegateWrapper.emw(InstanceHolder24.gyw(handler2, value));
+                handler3 = System.Threading.Interlocked.CompareExchange(ref this.clickHandler, handler4, handler2);
+            }
+            while ((object)handler3 != (object)handler2);
+        }
+        [System.Runtime.CompilerServices.SpecialName]
+        public void RemoveClickHandler(System.EventHandler value)
+        {
+            System.EventHandler handler3 = this.clickHandler;
+            System.EventHandler handler2;
+            do
+            {
+                handler2 = handler3;
+                System.EventHandler handler4 = DelegateWrapper.emw(DelegateRemover.fgx(handler2, value));
+                handler3 = System.Threading.Interlocked.CompareExchange(ref this.clickHandler, handler4, handler2);
+            }
+            while ((object)handler3 != (object)handler2);
+        }
+        protected override void
+            Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                // Null check needed because components may never be set.
+                if (this.components != null)
+                {
+                    this.components.Dispose();
+                }
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System; using System.Windows.Forms; using System.Drawing; using System.Collections.Generic; namespace App {
+public sealed partial class BrowserDialog: Form {
+	private Point dragOrigin;
+	/// <summary>
+	/// The constructor always overwrites this default with its culture argument.
+	/// </summary>
+	private string cultureName = "de-de";
+	private DisplayOptions displayOptions;
+	private System.ComponentModel.IContainer components = null;
+	private Label titleLabel;
+	private Button closeButton;
+	private Panel topPanel;
+	private Panel contentPanel;
+	private WebBrowser webBrowser;
+	public BrowserDialog(string culture, string title, DisplayOptions options) {
+		// Runs before any control below is styled or collected.
+		bem();
+		displayOptions = options;
+		TextBinder.eed(titleLabel, displayOptions.activeLayout.ash);
+		displayOptions.awi(closeButton, false);
+		cultureName = culture;
+		InstanceHolder38.ham(titleLabel, title);
+		// The browser and panels stay out of this list.
+		List<Control> a = new List<Control>();
+		ControlCollector.gba(a, titleLabel);
+		ControlCollector.gba(a, closeButton);
+		LayoutHelper.bym(a, 12f);
+	}
+	protected override void Dispose(bool disposing) {
+		// The container is released only on explicit disposal; the final call runs either way.
+		if (disposing && components != null) {
+			ComponentDisposer.gtz(components);
+		}
+		InstanceHolder51.hbo(this, disposing); }
+}
+}
