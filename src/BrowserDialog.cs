@@ -14,23 +14,23 @@ public sealed partial class BrowserDialog: Form {
 	private WebBrowser webBrowser;
 	public BrowserDialog(string culture, string title, DisplayOptions options) {
 		// Runs before any control below is styled or collected.
-		bem();
+		InitializeComponent();
 		displayOptions = options;
-		TextBinder.eed(titleLabel, displayOptions.activeLayout.ash);
-		displayOptions.awi(closeButton, false);
+		titleLabel.BackColor = displayOptions.activeLayout.ash;
+		displayOptions.SetButtonState(closeButton, false);
 		cultureName = culture;
-		InstanceHolder38.ham(titleLabel, title);
+		titleLabel.Text = title;
 		// The browser and panels stay out of this list.
 		List<Control> a = new List<Control>();
-		ControlCollector.gba(a, titleLabel);
-		ControlCollector.gba(a, closeButton);
-		LayoutHelper.bym(a, 12f);
+		a.Add(titleLabel);
+		a.Add(closeButton);
+		LayoutHelper.ApplyTheme(a, 12f);
 	}
 	protected override void Dispose(bool disposing) {
 		// The container is released only on explicit disposal; the final call runs either way.
 		if (disposing && components != null) {
-			ComponentDisposer.gtz(components);
+			components.Dispose();
 		}
-		InstanceHolder51.hbo(this, disposing); }
+		base.Dispose(disposing); }
 }
 }

@@ -16,37 +16,37 @@ public sealed partial class ConfirmationDialog: Form {
 	private Panel spacerPanel;
 	private Button confirmButton;
 	private Button cancelButton;
-	public ConfirmationDialog(App.__nafa874e297d333877718e78c owner, DisplayOptions options) {
+	public ConfirmationDialog(App.Translator owner, DisplayOptions options) {
 		// Assigned before bhz() runs, unlike the other dialogs, so both are already set if it
 		// reads them.
 		bhj = owner;
 		displayOptions = options;
-		bhz();
+		InitializeComponent();
 		// Each of the three buttons gets the same three calls, but optionButton takes its text
 		// from ash, not art.
-		TextBinder.eed(cancelButton, displayOptions.activeLayout.art);
-		ButtonBinder.eto(ControlLookup.evh(cancelButton), displayOptions.activeLayout.aru);
-		ButtonLocalizer.guj(ControlLookup.evh(cancelButton), displayOptions.activeLayout.aru);
-		TextBinder.eed(confirmButton, displayOptions.activeLayout.art);
-		ButtonBinder.eto(ControlLookup.evh(confirmButton), displayOptions.activeLayout.aru);
-		ButtonLocalizer.guj(ControlLookup.evh(confirmButton), displayOptions.activeLayout.aru);
+		cancelButton.BackColor = displayOptions.activeLayout.art;
+		cancelButton.FlatAppearance.BorderColor = displayOptions.activeLayout.aru;
+		cancelButton.FlatAppearance.MouseOverBackColor = displayOptions.activeLayout.aru;
+		confirmButton.BackColor = displayOptions.activeLayout.art;
+		confirmButton.FlatAppearance.BorderColor = displayOptions.activeLayout.aru;
+		confirmButton.FlatAppearance.MouseOverBackColor = displayOptions.activeLayout.aru;
 		// infoLabel only gets its text binding and is not added to the list below.
-		TextBinder.eed(infoLabel, displayOptions.activeLayout.ash);
-		TextBinder.eed(optionButton, displayOptions.activeLayout.ash);
-		ButtonBinder.eto(ControlLookup.evh(optionButton), displayOptions.activeLayout.aru);
-		ButtonLocalizer.guj(ControlLookup.evh(optionButton), displayOptions.activeLayout.aru);
+		infoLabel.BackColor = displayOptions.activeLayout.ash;
+		optionButton.BackColor = displayOptions.activeLayout.ash;
+		optionButton.FlatAppearance.BorderColor = displayOptions.activeLayout.aru;
+		optionButton.FlatAppearance.MouseOverBackColor = displayOptions.activeLayout.aru;
 		List<Control> b = new List<Control>();
-		ControlCollector.gba(b, headerLabel);
-		ControlCollector.gba(b, messageLabel);
-		ControlCollector.gba(b, confirmButton);
-		ControlCollector.gba(b, optionButton);
-		ControlCollector.gba(b, cancelButton);
-		LayoutHelper.bym(b, 12.0f);
+		b.Add(headerLabel);
+		b.Add(messageLabel);
+		b.Add(confirmButton);
+		b.Add(optionButton);
+		b.Add(cancelButton);
+		LayoutHelper.ApplyTheme(b, 12.0f);
 	}
 	protected override void Dispose(bool disposing) {
 		if (disposing && components != null) {
-			ComponentDisposer.gtz(components);
+			components.Dispose();
 		}
-		InstanceHolder51.hbo(this, disposing); }
+		base.Dispose(disposing); }
 }
 }

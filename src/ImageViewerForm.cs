@@ -35,21 +35,21 @@ public sealed partial class ImageViewerForm: Form {
 	private Panel topPanel;
 	private Panel outerPanel;
 	private Panel bottomPanel;
-	public ImageViewerForm(App.__nafa874e297d333877718e78c owner, string path, string text, DisplayOptions options) {
-		bhg();
+	public ImageViewerForm(App.Translator owner, string path, string text, DisplayOptions options) {
+		InitializeComponent();
 		displayOptions = options;
 		beo = owner;
 		sourcePath = path;
 		caption = text;
 		// A result below zero means the inner and left panels together exceed the outer one.
-		horizontalPadding = SizeCalculator.glo(outerPanel) - (SizeCalculator.glo(innerPanel) + SizeCalculator.glo(leftPanel));
+		horizontalPadding = outerPanel.Width - (innerPanel.Width + leftPanel.Width);
 		// If the three calls return 600, 500 and 60, this is 600 - (500 + 60) = 40.
-		verticalPadding = HeightCalculator.fql(innerPanel) - (HeightCalculator.fql(outerPanel) + HeightCalculator.fql(topPanel));
+		verticalPadding = innerPanel.Height - (outerPanel.Height + topPanel.Height);
 		// The picture box sits ImageMargin pixels in from its parent's top-left corner on both
 		// axes.
-		InstanceHolder46.hbc(pictureBox, new Point(ImageMargin, ImageMargin));
-		VisibilityHelper.gin(PanelResolver.gnb(imagePanel), true);
-		ToolStripBinder.grn(toolStrip, displayOptions.activeLayout.ash);
+		pictureBox.Location = new Point(ImageMargin, ImageMargin);
+		imagePanel.HorizontalScroll.Visible = true;
+		toolStrip.BackColor = displayOptions.activeLayout.ash;
 	}
 	public void AddZoomChanged(EventHandler handler) {
 		EventHandler current = zoomChanged;
@@ -58,7 +58,7 @@ public sealed partial class ImageViewerForm: Form {
 		// loop retries, so no concurrent subscription is lost.
 		do {
 			expected = current;
-			EventHandler combined = DelegateWrapper.emw(InstanceHolder24.gyw(expected, handler));
+			EventHandler combined = (EventHandler)Delegate.Combine(expected, handler);
 			current = Interlocked.CompareExchange(ref zoomChanged, combined, expected);
 		} while (!ReferenceEquals(current, expected));
 	}
@@ -69,14 +69,14 @@ public sealed partial class ImageViewerForm: Form {
 		// each other.
 		do {
 			expected = current;
-			EventHandler remaining = DelegateWrapper.emw(DelegateRemover.fgx(expected, handler));
+			EventHandler remaining = (EventHandler)Delegate.Remove(expected, handler);
 			current = Interlocked.CompareExchange(ref zoomChanged, remaining, expected);
 		} while (!ReferenceEquals(current, expected));
 	}
 	protected override void Dispose(bool disposing) {
 		if (disposing && components != null) {
-			ComponentDisposer.gtz(components);
+			components.Dispose();
 		}
-		InstanceHolder51.hbo(this, disposing); }
+		base.Dispose(disposing); }
 }
 }

@@ -30,7 +30,7 @@ namespace App
                 if ((resourceMan == null)) {
                     // Every lookup through this class uses the manager built here from the
                     // returned base name and assembly.
-                    global::System.Resources.ResourceManager temp = sy.fis("A.\u000E\u001D", ajk.gpx(aey.ggy(ajz.grd())));
+                    global::System.Resources.ResourceManager temp = new EscapedResourceManager("A.\u000E\u001D", typeof(AppResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

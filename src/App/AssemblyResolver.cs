@@ -20,12 +20,12 @@ namespace App
         static AssemblyResolver()
         {
             // Register the resolve event handlers in the current AppDomain.
-            aim.gob(aiw.gov(), new ResolveEventHandler(
-                aqd));
+            AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(
+                aqd);
             // Both handlers are registered before Assembly.Load below, so a dependency that load
             // cannot find can already be resolved by them.
-            aix.gox(aiw.gov(), new ResolveEventHandler(
-            aqb));
+            AppDomain.CurrentDomain.ResourceResolve += new ResolveEventHandler(
+            aqb);
 
             Assembly ExecAssembly = Assembly.GetExecutingAssembly();
             // The name to load is derived from the executing assembly.

@@ -39,7 +39,7 @@ namespace App
         private System.Windows.Forms.Label label13;
         private System.Windows.Forms.Panel panel10;
 
-        public CalibrationForm(ref __n7f7a77edc697162e6cee5311 TerminalForm, ref __nafa874e297d333877718e78c activeLanguage)
+        public CalibrationForm(ref MainForm TerminalForm, ref Translator activeLanguage)
         {
 
             // German message texts fixed here, before ayn() runs, independent of activeLanguage.
@@ -49,7 +49,7 @@ namespace App
             this.startFailedMessage = "Kalibriervorgang konnte nicht gestartet werden!";
 
             // Runs before axd and awx are assigned, so it cannot rely on them.
-            this.ayn();
+            this.InitializeComponent();
 
             // Parameter
             this.axd = activeLanguage;
@@ -58,14 +58,14 @@ namespace App
             this.awx = TerminalForm;
 
             // Register message handler
-            awx.__nf299791cddd3d6664f667084.__n77adfc95029e73b173f60e55 += new EventHandler(this.ayl);
+            awx.session.CalibrationStarted += new EventHandler(this.ayl);
             // Each subscription makes the publisher hold a reference to this form while it remains
             // attached.
-            awx.__nf299791cddd3d6664f667084.__n8f11b05da785e43e713d0377 += new __n5218524408249fa2ff3387a6.__nc558848b03915b61e2cbd93b(this.aym);
-            awx.__nf299791cddd3d6664f667084.__ndc0e9c3658a1a3ed1ec94274 += new EventHandler(this.ayh);
-            awx.__nf299791cddd3d6664f667084.__nef6cbd2161eaea7943ce8693 += new EventHandler(this.ayg);
-            awx.__nf299791cddd3d6664f667084.__n9dcf97a184f32623d11a7312 += new EventHandler(this.ayf);
-            awx.__nf299791cddd3d6664f667084.__n7eddc22b5fb2e3edcb7fbd4f += new EventHandler(this.aye);
+            awx.session.CalibrationProgress += new SessionController.CalibrationProgressHandler(this.aym);
+            awx.session.CalibrationSucceeded += new EventHandler(this.ayh);
+            awx.session.CalibrationFailed += new EventHandler(this.ayg);
+            awx.session.CalibrationStopFailed += new EventHandler(this.ayf);
+            awx.session.CalibrationStartFailed += new EventHandler(this.aye);
 
         }
         protected override void

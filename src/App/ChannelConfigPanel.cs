@@ -106,7 +106,7 @@ namespace App
         private Label Label_Verbindung_Txt;
         private CheckBox CheckBox_Neustart;
 
-        public ChannelConfigPanel(OASContainer BMPContainer, MainForm mainForm, DisplayOptions itemPresentation)
+        public ChannelConfigPanel(Translator BMPContainer, MainForm mainForm, DisplayOptions itemPresentation)
         {
             this._itemPresentation = itemPresentation;
             // Set before InitializeComponent so that InitAdapter_NEU, which returns while this is

@@ -25,19 +25,19 @@ namespace App
         private bool isPressed;
         
         // Design properties
-        private Color backgroundColor = ux.fmn();
+        private Color backgroundColor = SystemColors.Control;
         /// <summary>
         /// Colors come from calls evaluated per instance, before the constructor body.
         /// </summary>
-        private Color hoverColor = gd.ejx();
-        private Color activeColor = ra.fev();
-        private Color borderColor = ld.etm();
-        private Color textColor = df.eeb();
+        private Color hoverColor = SystemColors.ControlLight;
+        private Color activeColor = SystemColors.ControlDark;
+        private Color borderColor = SystemColors.ControlDarkDark;
+        private Color textColor = SystemColors.ControlText;
         /// <summary>
         /// Same source as borderColor, so hover does not change the border unless set later.
         /// </summary>
-        private Color hoverBorderColor = ld.etm();
-        private Color disabledColor = ke.erq();
+        private Color hoverBorderColor = SystemColors.ControlDarkDark;
+        private Color disabledColor = SystemColors.GrayText;
         private ButtonBorderStyle borderStyle = ButtonBorderStyle.Dotted;
 
         private System.EventHandler clickHandler;
@@ -51,13 +51,13 @@ namespace App
         public DesignButton(string labelText = "", string mainText = "", string subText = "", string infoText = "")
         {
             // Must run first: the lines below use textLabel and toolTip.
-            bdn();
+            InitializeComponent();
 
             this.ControlName = "DesignButton";
             
-            this.textLabel.Font = LayoutHelper.byl(11F, FontStyle.Regular);
-            InstanceHolder38.ham(this.textLabel, mainText);
-            InstanceHolder57.hcc(this.textLabel, labelText);
+            this.textLabel.Font = LayoutHelper.CreateFont(11F, FontStyle.Regular);
+            this.textLabel.Text = mainText;
+            this.textLabel.Name = labelText;
             
             // The fields keep the raw constructor arguments; empty strings when omitted.
             this.labelText = labelText;
@@ -72,8 +72,8 @@ namespace App
             SetStyle(ControlStyles.UserPaint, true);
             SetStyle(ControlStyles.ResizeRedraw, true);
 
-            InstanceHolder18.gxy(this);
-            aej.gfu(this.toolTip, false);
+            this.UpdateStyles();
+            this.toolTip.Active = false;
         }
 
         /// <summary>
@@ -88,7 +88,7 @@ namespace App
             do
             {
                 handler2 = handler3;
-                System.EventHandler handler4 = DelegateWrapper.emw(InstanceHolder24.gyw(handler2, value));
+                System.EventHandler handler4 = (System.EventHandler)System.Delegate.Combine(handler2, value);
                 handler3 = System.Threading.Interlocked.CompareExchange(ref this.clickHandler, handler4, handler2);
             }
             while ((object)handler3 != (object)handler2);
@@ -101,7 +101,7 @@ namespace App
             do
             {
                 handler2 = handler3;
-                System.EventHandler handler4 = DelegateWrapper.emw(DelegateRemover.fgx(handler2, value));
+                System.EventHandler handler4 = (System.EventHandler)System.Delegate.Remove(handler2, value);
                 handler3 = System.Threading.Interlocked.CompareExchange(ref this.clickHandler, handler4, handler2);
             }
             while ((object)handler3 != (object)handler2);

@@ -14,7 +14,7 @@ namespace App
         private System.ComponentModel.IContainer components;
         public DesignControlBase()
         {
-            bdq();
+            InitializeComponent();
         }
         protected override void
             Dispose(bool disposing)

@@ -16,7 +16,7 @@ namespace App
             labelFont, bool Capital, string subText = "")
         {
             // Runs before anything touches label, which the calls below dereference.
-            this.bdy();
+            this.InitializeComponent();
             
             this.ControlName = "DesignLabel";
 
@@ -26,11 +26,11 @@ namespace App
             SetStyle(ControlStyles.UserPaint, true);
             SetStyle(ControlStyles.ResizeRedraw, true);
 
-            InstanceHolder18.gxy(this);
+            this.UpdateStyles();
 
-            InstanceHolder38.ham(this.label, labelFont);
-            aja.gpd(this.label, subText);
-            InstanceHolder57.hcc(this.label, labelText);
+            this.label.Text = labelFont;
+            this.label.AccessibleDescription = subText;
+            this.label.Name = labelText;
             
             
         }

@@ -69,7 +69,7 @@ namespace App
             UpdateStyles();
 
             _itemPresentation = itemPresentation;
-            _itemPresentation.JustifyButton(Button_Uhrzeitaktualisieren, false);
+            _itemPresentation.SetButtonState(Button_Uhrzeitaktualisieren, false);
             _itemPresentation.AlignCombobox(ComboBox_ZeitSync);
 
             // Only the controls listed here get the shared theme; the text boxes keep their

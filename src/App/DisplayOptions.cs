@@ -80,7 +80,7 @@ namespace App
         /// <summary>
         /// Evaluated once per instance, before the constructor body runs.
         /// </summary>
-        public Color accentColor = acs.gcd();
+        public Color accentColor = SystemColors.Highlight;
         public string extraText01 = "";
         public string extraText02 = "";
         public string extraText03 = "";

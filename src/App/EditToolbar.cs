@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using LibScales;
-using LibResJosam;
 
 namespace App {
     public sealed partial class EditToolbar : UserControl {

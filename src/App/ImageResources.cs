@@ -28,7 +28,7 @@ namespace App
             get {
                 if ((resourceMan == null)) {
                     // All bitmap getters below read through this one manager.
-                    global::System.Resources.ResourceManager temp = sy.fis("A.\u0001\u001D", ajk.gpx(aey.ggy(wl.fpo())));
+                    global::System.Resources.ResourceManager temp = new EscapedResourceManager("A.\u0001\u001D", typeof(ImageResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

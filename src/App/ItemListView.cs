@@ -30,7 +30,7 @@ namespace App {
         /// <summary>
         /// The options and host panel are stored before InitializeComponent runs.
         /// </summary>
-        public ItemListView(HostPanel parent, DisplayOptions main) {
+        public ItemListView(Translator parent, DisplayOptions main) {
             options = main;
             hostPanel = parent;
             InitializeComponent();

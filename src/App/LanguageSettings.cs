@@ -3,7 +3,7 @@ using System.Xml;
 
 namespace App
 {
-    internal sealed class LanguageSettings
+    internal sealed partial class LanguageSettings
     {
         XmlDocument document;
         XmlNode rootNode;

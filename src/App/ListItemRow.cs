@@ -51,13 +51,13 @@ namespace App {
             picIcon.MouseDown += new MouseEventHandler(OnRowPressed);
             // These fonts are set after InitializeComponent, so they override the designer's
             // fonts. Values use size 15, and titles, unit and index use size 12.
-            lblQuantity.Font = LayoutHelper.GetFont(15f, FontStyle.Regular);
-            lblTotal.Font = LayoutHelper.GetFont(15f, FontStyle.Regular);
-            lblValue.Font = LayoutHelper.GetFont(15f, FontStyle.Regular);
-            lblSubtitle.Font = LayoutHelper.GetFont(12f, FontStyle.Regular);
-            lblTitle.Font = LayoutHelper.GetFont(12f, FontStyle.Regular);
-            lblUnit.Font = LayoutHelper.GetFont(12f, FontStyle.Regular);
-            lblIndex.Font = LayoutHelper.GetFont(12f, FontStyle.Regular);
+            lblQuantity.Font = LayoutHelper.CreateFont(15f, FontStyle.Regular);
+            lblTotal.Font = LayoutHelper.CreateFont(15f, FontStyle.Regular);
+            lblValue.Font = LayoutHelper.CreateFont(15f, FontStyle.Regular);
+            lblSubtitle.Font = LayoutHelper.CreateFont(12f, FontStyle.Regular);
+            lblTitle.Font = LayoutHelper.CreateFont(12f, FontStyle.Regular);
+            lblUnit.Font = LayoutHelper.CreateFont(12f, FontStyle.Regular);
+            lblIndex.Font = LayoutHelper.CreateFont(12f, FontStyle.Regular);
             // This loop walks only the row's direct children. Controls nested inside the panels
             // are passed only as part of their parent.
             for (int i = 0; i < Controls.Count; i++) {

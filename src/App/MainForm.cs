@@ -112,7 +112,7 @@ namespace App
             InitializeComponent();
             LoadConfiguration();
             LayoutHelper.SetResourcesFolder(configData.resourcesFolder);
-            Icon = Icon.FromHandle(new Bitmap(ImageResources.AppIcon).GetHicon());
+            Icon = Icon.FromHandle(new Bitmap(ImageResources.car1).GetHicon());
             if (configData.iconSave != null)
             {
                 saveIcon = configData.iconSave;
@@ -123,8 +123,8 @@ namespace App
             TranslateTexts();
 
             configPanel = new ChannelConfigPanel(translator, this, configData);
-            configPanel.AddConfigRequested(new ChannelConfigPanel.PortNameEventHandler(OnPortSelected));
-            configPanel.AddConfigurationChanged(new EventHandler(ConfigPanel_ConfigurationChanged));
+            configPanel.ConfigRequested += new ChannelConfigPanel.PortNameEventHandler(OnPortSelected);
+            configPanel.ConfigurationChanged += new EventHandler(ConfigPanel_ConfigurationChanged);
             configPanel.Visible = false;
             configPanel.Initialize();
             Controls.Add(configPanel);
@@ -166,7 +166,7 @@ namespace App
                 reportView.Visible = false;
                 Controls.Add(reportView);
                 reportView.Dock = DockStyle.Fill;
-                reportView.AddChanged(new EventHandler(ReportView_Changed));
+                reportView.Changed += new EventHandler(ReportView_Changed);
             }
 
             if (configData.enableFlag05)
@@ -254,15 +254,15 @@ namespace App
             if (configData.enableFlag19)
             {
                 tileMenu.AddTile(TileKind.Button, DockStyle.Bottom, "store", "Speichern...", "", "", 48, false, false, false);
-                tileMenu.SetTileImages("store", ImageResources.Store, ImageResources.StorePressed);
+                tileMenu.SetTileImages("store", ImageResources.save_inactive, ImageResources.save_active);
                 tileMenu.SetTileEnabled("store", false);
 
                 tileMenu.AddTile(TileKind.Button, DockStyle.Bottom, "reports", "Prüfberichte", "", "", 48, false, false, false);
-                tileMenu.SetTileImages("reports", ImageResources.Reports, ImageResources.ReportsPressed);
+                tileMenu.SetTileImages("reports", ImageResources.report_inactive, ImageResources.report_active);
             }
 
             tileMenu.AddTile(TileKind.Button, DockStyle.Bottom, "setup", "Einstellungen", "", "", 48, false, false, false);
-            tileMenu.SetTileImages("setup", ImageResources.Setup, ImageResources.SetupPressed);
+            tileMenu.SetTileImages("setup", ImageResources.tool_inactive, ImageResources.tool_active);
 
             if (configData.iconDefault != null)
             {
@@ -285,12 +285,12 @@ namespace App
             }
 
             ((DesignControlBase)tileMenu.AddTile(TileKind.Label, DockStyle.Bottom, "version", "Version " + configData.searchText, "", "", 32, false, true, false))
-                .SetTextStyle(LayoutHelper.GetPreferedFont(LayoutHelper.GetDefaultFontSize(), FontStyle.Regular), ContentAlignment.MiddleCenter, 0);
+                .SetTextStyle(LayoutHelper.CreateFont(LayoutHelper.GetDefaultFontSize(), FontStyle.Regular), ContentAlignment.MiddleCenter, 0);
 
             if (configData.enableFlag11)
             {
                 tileMenu.AddTile(TileKind.Button, DockStyle.Top, "dynamic", "Dynamisch", "", "", 48, false, false, false);
-                tileMenu.SetTileImages("dynamic", ImageResources.Dynamic, ImageResources.DynamicPressed);
+                tileMenu.SetTileImages("dynamic", ImageResources.dyn_inactive, ImageResources.dyn_active);
                 tileMenu.SetTileEnabled("dynamic", false);
                 tileMenu.AddTile(TileKind.Spacer, DockStyle.Top, 8, "spacer_dynamic");
             }
@@ -298,7 +298,7 @@ namespace App
             if (configData.enableFlag10)
             {
                 tileMenu.AddTile(TileKind.Button, DockStyle.Top, "axle", "Achsverwiegung", "", "", 48, false, false, false);
-                tileMenu.SetTileImages("axle", ImageResources.Axle, ImageResources.AxlePressed);
+                tileMenu.SetTileImages("axle", ImageResources.axle_inactive, ImageResources.axle_active);
                 tileMenu.SetTileEnabled("axle", false);
                 tileMenu.AddTile(TileKind.Spacer, DockStyle.Top, 8, "spacer_axle");
             }
@@ -306,7 +306,7 @@ namespace App
             if (configData.enableFlag09)
             {
                 tileMenu.AddTile(TileKind.Button, DockStyle.Top, "corner", "Corner", "", "", 48, false, false, false);
-                tileMenu.SetTileImages("corner", ImageResources.Corner, ImageResources.CornerPressed);
+                tileMenu.SetTileImages("corner", ImageResources.corner_balance_inactive, ImageResources.corner_balance_active);
                 tileMenu.SetTileEnabled("corner", false);
                 tileMenu.AddTile(TileKind.Spacer, DockStyle.Top, 8, "spacer_corner");
             }
@@ -314,7 +314,7 @@ namespace App
             if (configData.enableFlag08)
             {
                 tileMenu.AddTile(TileKind.Button, DockStyle.Top, "focus", "Schwerpunkt", textFocusLine2, textFocusLine3, 48, false, false, false);
-                tileMenu.SetTileImages("focus", ImageResources.Focus, ImageResources.FocusPressed);
+                tileMenu.SetTileImages("focus", ImageResources.focus_inactive, ImageResources.focus_active);
                 tileMenu.SetTileEnabled("focus", false);
                 tileMenu.AddTile(TileKind.Spacer, DockStyle.Top, 8, "spacer_focus");
             }
@@ -322,7 +322,7 @@ namespace App
             if (configData.enableFlag07)
             {
                 tileMenu.AddTile(TileKind.Button, DockStyle.Top, "live", "Live-Wiegung", "", "", 48, false, false, false);
-                tileMenu.SetTileImages("live", ImageResources.Live, ImageResources.LivePressed);
+                tileMenu.SetTileImages("live", ImageResources.live_inactive, ImageResources.live_active);
                 tileMenu.SetTileEnabled("live", false);
                 tileMenu.AddTile(TileKind.Spacer, DockStyle.Top, 8, "spacer_live");
             }
@@ -330,7 +330,7 @@ namespace App
             if (configData.IsIxvivanEnabled())
             {
                 tileMenu.AddTile(TileKind.Button, DockStyle.Top, "ixvivan", "IXVIVAN", "", "", 48, false, false, false);
-                tileMenu.SetTileImages("ixvivan", ImageResources.Ixvivan, ImageResources.IxvivanPressed);
+                tileMenu.SetTileImages("ixvivan", ImageResources.bmw_inactive, ImageResources.bmw_active);
                 tileMenu.SetTileEnabled("ixvivan", false);
                 tileMenu.AddTile(TileKind.Spacer, DockStyle.Top, 8, "spacer_ixvivan");
             }
@@ -338,12 +338,12 @@ namespace App
             if (configData.enableFlag05)
             {
                 tileMenu.AddTile(TileKind.Button, DockStyle.Top, "aldebex4", "ALDEBEX-4", "", "", 48, false, false, false);
-                tileMenu.SetTileImages("aldebex4", ImageResources.Aldebex4, ImageResources.Aldebex4Pressed);
+                tileMenu.SetTileImages("aldebex4", ImageResources.filter_4_inactive, ImageResources.filter_4_active);
                 tileMenu.SetTileEnabled("aldebex4", false);
                 tileMenu.AddTile(TileKind.Spacer, DockStyle.Top, 8, "spacer_aldebex4");
 
                 tileMenu.AddTile(TileKind.Button, DockStyle.Top, "aldebex3", "ALDEBEX-3", "", "", 48, false, false, false);
-                tileMenu.SetTileImages("aldebex3", ImageResources.Aldebex3, ImageResources.Aldebex3Pressed);
+                tileMenu.SetTileImages("aldebex3", ImageResources.filter_3_inactive, ImageResources.filter_3_active);
                 tileMenu.SetTileEnabled("aldebex3", false);
                 tileMenu.AddTile(TileKind.Spacer, DockStyle.Top, 8, "spacer_aldebex3");
             }
@@ -378,7 +378,7 @@ namespace App
                 btnShutdown.Location = new Point(X, Y);
                 btnShutdown.BorderStyle = BorderStyle.FixedSingle;
                 btnShutdown.Visible = true;
-                btnShutdown.SetImages(ImageResources.Shutdown, ImageResources.Shutdown);
+                btnShutdown.SetImages(ImageResources.shutdown, ImageResources.shutdown);
                 this.Controls.Add(btnShutdown);
                 X -= iconSize;
             }
@@ -395,7 +395,7 @@ namespace App
                                      ThemeColors.ButtonHighlight, ThemeColors.ButtonBorder, ThemeColors.ButtonHighlight);
                 btnRestart.Location = new Point(X, Y);
                 btnRestart.Visible = true;
-                btnRestart.SetImages(ImageResources.Restart, ImageResources.Restart);
+                btnRestart.SetImages(ImageResources.reboot, ImageResources.reboot);
                 this.Controls.Add(btnRestart);
                 X -= iconSize;
             }
@@ -413,7 +413,7 @@ namespace App
                                         Color.Empty, Color.Empty, Color.Empty);
                 btnTeamViewer.Location = new Point(X, Y);
                 btnTeamViewer.Visible = true;
-                btnTeamViewer.SetImages(ImageResources.TeamViewer, ImageResources.TeamViewer);
+                btnTeamViewer.SetImages(ImageResources.teamviewer, ImageResources.teamviewer);
                 this.Controls.Add(btnTeamViewer);
             }
 
@@ -578,11 +578,11 @@ namespace App
         {
             if (toolbarFont == null)
             {
-                toolbarFont = LayoutHelper.GetPreferedFont(12f, FontStyle.Regular);
+                toolbarFont = LayoutHelper.CreateFont(12f, FontStyle.Regular);
             }
             if (toolbarSmallFont == null)
             {
-                toolbarSmallFont = LayoutHelper.GetPreferedFont(10f, FontStyle.Regular);
+                toolbarSmallFont = LayoutHelper.CreateFont(10f, FontStyle.Regular);
             }
 
             session = new SessionController(autoConnect, configData.enableFlag02 && checkExitCounter == 0, configData.enableFlag01, configData.enableFlag03);

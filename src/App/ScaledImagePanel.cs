@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using LibScales;
 
 namespace App {
     public sealed partial class ScaledImagePanel : UserControl {

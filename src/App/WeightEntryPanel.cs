@@ -64,7 +64,7 @@ namespace App {
         private Button btnOk;
         private Button btnCancel;
 
-        public WeightEntryPanel(HostPanel parent, MainForm device, DisplayOptions main) {
+        public WeightEntryPanel(Translator parent, MainForm device, DisplayOptions main) {
             InitializeComponent();
             mainForm = device;
             hostPanel = parent;

@@ -3,7 +3,7 @@ using System.Xml;
 
 namespace App
 {
-    internal sealed class XmlConfig
+    internal sealed partial class XmlConfig
     {
         private EventHandler changedHandler;
         private string caption = "";
@@ -27,7 +27,7 @@ namespace App
             do
             {
                 handler2 = handler3;
-                System.EventHandler handler4 = DelegateWrapper.emw(InstanceHolder24.gyw(handler2, value));
+                System.EventHandler handler4 = (System.EventHandler)System.Delegate.Combine(handler2, value);
                 handler3 = System.Threading.Interlocked.CompareExchange(ref this.changedHandler, handler4, handler2);
             }
             while ((object)handler3 != (object)handler2);
@@ -43,7 +43,7 @@ namespace App
             do
             {
                 handler2 = handler3;
-                System.EventHandler handler4 = DelegateWrapper.emw(DelegateRemover.fgx(handler2, value));
+                System.EventHandler handler4 = (System.EventHandler)System.Delegate.Remove(handler2, value);
                 handler3 = System.Threading.Interlocked.CompareExchange(ref this.changedHandler, handler4, handler2);
             }
             while ((object)handler3 != (object)handler2);

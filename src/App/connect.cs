@@ -148,7 +148,7 @@ namespace App
 
 		public event EventHandler Changed;
 
-		public WeighingReportView(MessageHandler localmessagehandler, MainForm config, DisplayOptions deviceparams)
+		public WeighingReportView(Translator localmessagehandler, MainForm config, DisplayOptions deviceparams)
 		{
 			// 33 entries: the ten digits first, then the uppercase letters without I, O and Q.
 			allowedCharacters = new string[33]
@@ -364,7 +364,7 @@ namespace App
 
 		private Panel footerPanel;
 
-		public WeightDisplayView(MessageHandler localmessagehandler, MainForm config, DisplayOptions deviceparams)
+		public WeightDisplayView(Translator localmessagehandler, MainForm config, DisplayOptions deviceparams)
 		{
 			InitializeComponent();
 			mainForm = config;
@@ -520,7 +520,7 @@ namespace App
 
 		private Panel contentPanel;
 
-		public WeightEntryView(MessageHandler localmessagehandler, MainForm config, DisplayOptions deviceparams)
+		public WeightEntryView(Translator localmessagehandler, MainForm config, DisplayOptions deviceparams)
 		{
 			InitializeComponent();
 			mainForm = config;
@@ -668,7 +668,7 @@ namespace App
 
 		private Panel contentPanel;
 
-		public WeightGridView(MessageHandler localmessagehandler, MainForm config, DisplayOptions deviceparams)
+		public WeightGridView(Translator localmessagehandler, MainForm config, DisplayOptions deviceparams)
 		{
 			InitializeComponent();
 			mainForm = config;
@@ -795,7 +795,7 @@ namespace App
 
 		private Panel listPanel;
 
-		public ReportArchiveView(MessageHandler localmessagehandler, MainForm config, DisplayOptions deviceparams)
+		public ReportArchiveView(Translator localmessagehandler, MainForm config, DisplayOptions deviceparams)
 		{
 			InitializeComponent();
 			displayOptions = deviceparams;
@@ -826,11 +826,11 @@ namespace App
 			await CursorDelayHelper.SetCursorAsync(this, Cursors.WaitCursor, 500);
 			ListItemRow row = (ListItemRow)item;
 			LanguageSettings settings = new LanguageSettings();
-			settings.Language = messageHandler.Language;
+			settings.PreferedLangauge = messageHandler.Language;
 			ReportRecord record = default(ReportRecord);
 			// TryGetRecord fills the caller's struct through ref. When it returns false, nothing
 			// is opened and only the cursor is reset at the end.
-			if (TryGetRecord(row.Id, ref record))
+			if (TryGetRecord(row.PrimaryKeyLong, ref record))
 			{
 				string tempPath = settings.GetTempReportPath(false, false);
 				// A record with stored bytes is opened as is. A null Content, which is also what
@@ -881,7 +881,7 @@ namespace App
 							// "Reports", key column "prikey", row.Id and column "document". If
 							// reading or this call throws, the report file has still been produced
 							// and only the message below is shown.
-							database.__n67586e98fad27da0b9968bc0("Reports", "prikey", row.Id, "document", document);
+							database.UpdateBlob("Reports", "prikey", row.PrimaryKeyLong, "document", document);
 						}
 						catch
 						{
@@ -1017,7 +1017,7 @@ namespace App
 
 		private Panel contentPanel;
 
-		public WeighingMeasurementView(MessageHandler localmessagehandler, MainForm config, bool isweighing, DisplayOptions deviceparams)
+		public WeighingMeasurementView(Translator localmessagehandler, MainForm config, bool isweighing, DisplayOptions deviceparams)
 		{
 			// Both three-element buffers are allocated before InitializeComponent, so they are
 			// non-null for the whole of initialization.
