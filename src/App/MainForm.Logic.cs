@@ -74,6 +74,7 @@ namespace App
         private void ApplyDefaultView(string caller)
         {
             LogStartup(caller);
+            ApplySettings();
             ShowView(ViewMode.Default, null);
         }
 
@@ -129,6 +130,15 @@ namespace App
 
         private void ConfigPanel_ConfigurationChanged(object sender, EventArgs e)
         {
+            ApplySettings();
+            SaveSettings();
+        }
+
+        /// <summary>
+        /// Hands the settings (unit, decimals) to the views.
+        /// </summary>
+        private void ApplySettings()
+        {
             gridView.ApplySettings();
             entryView.ApplySettings();
             measurementView.ApplySettings();
@@ -138,7 +148,6 @@ namespace App
                 reportView.ApplySettings();
             if (entryPanel != null)
                 entryPanel.ApplySettings();
-            SaveSettings();
         }
 
         private void ReportView_Changed(object sender, EventArgs e)
