@@ -304,8 +304,9 @@ namespace App
         private void EnterFullScreen()
         {
             myWindowState = WindowState;
+            WindowState = FormWindowState.Normal;
             FormBorderStyle = FormBorderStyle.None;
-            WindowState = FormWindowState.Maximized;
+            Bounds = Screen.FromControl(this).Bounds;
         }
 
         /// <summary>
