@@ -39,6 +39,7 @@ namespace App
 
         public void SetWeights(int[] weights)
         {
+            values = weights;
         }
 
         public void ApplySettings()
