@@ -1,10 +1,13 @@
 using System;
-using System.Collections.Generic;
-using System.IO.Ports;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace App
 {
+    /// <summary>
+    /// Three answers as in a yes/no/cancel question: confirmButton (OK, sets Confirmed),
+    /// optionButton (No), cancelButton (Cancel).
+    /// </summary>
     public sealed partial class ConfirmationDialog
     {
         private void InitializeComponent()
@@ -20,18 +23,62 @@ namespace App
             this.spacerPanel = new Panel();
             this.confirmButton = new Button();
             this.cancelButton = new Button();
-            this.Controls.Add(this.headerLabel);
-            this.Controls.Add(this.headerPanel);
-            this.Controls.Add(this.messageLabel);
+            // headerPanel
+            this.headerLabel.Dock = DockStyle.Fill;
+            this.headerLabel.Text = "Bestätigung";
+            this.headerLabel.TextAlign = ContentAlignment.MiddleLeft;
+            this.headerPanel.Dock = DockStyle.Top;
+            this.headerPanel.Height = 44;
+            this.headerPanel.Controls.Add(this.headerLabel);
+            // messagePanel
+            this.messageLabel.Dock = DockStyle.Fill;
+            this.messageLabel.Text = "Soll der Vorgang ausgeführt werden?";
+            this.messageLabel.TextAlign = ContentAlignment.MiddleCenter;
+            this.infoLabel.Dock = DockStyle.Bottom;
+            this.infoLabel.Height = 28;
+            this.messagePanel.Dock = DockStyle.Fill;
+            this.messagePanel.Controls.Add(this.messageLabel);
+            this.messagePanel.Controls.Add(this.infoLabel);
+            // buttonPanel: confirm, option and cancel, the spacer between them
+            this.confirmButton.Dock = DockStyle.Left;
+            this.confirmButton.Width = 140;
+            this.confirmButton.FlatStyle = FlatStyle.Flat;
+            this.confirmButton.Text = "Ja";
+            this.confirmButton.DialogResult = DialogResult.OK;
+            this.confirmButton.Click += new EventHandler(this.ConfirmButton_Click);
+            this.optionButton.Dock = DockStyle.Left;
+            this.optionButton.Width = 140;
+            this.optionButton.FlatStyle = FlatStyle.Flat;
+            this.optionButton.Text = "Nein";
+            this.optionButton.DialogResult = DialogResult.No;
+            this.spacerPanel.Dock = DockStyle.Fill;
+            this.cancelButton.Dock = DockStyle.Right;
+            this.cancelButton.Width = 140;
+            this.cancelButton.FlatStyle = FlatStyle.Flat;
+            this.cancelButton.Text = "Abbrechen";
+            this.cancelButton.DialogResult = DialogResult.Cancel;
+            this.buttonPanel.Dock = DockStyle.Bottom;
+            this.buttonPanel.Height = 48;
+            this.buttonPanel.Controls.Add(this.spacerPanel);
+            this.buttonPanel.Controls.Add(this.cancelButton);
+            this.buttonPanel.Controls.Add(this.optionButton);
+            this.buttonPanel.Controls.Add(this.confirmButton);
+            // ConfirmationDialog
+            this.AcceptButton = this.confirmButton;
+            this.CancelButton = this.cancelButton;
+            this.ClientSize = new Size(520, 240);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.StartPosition = FormStartPosition.CenterParent;
             this.Controls.Add(this.messagePanel);
-            this.Controls.Add(this.infoLabel);
-            this.Controls.Add(this.optionButton);
             this.Controls.Add(this.buttonPanel);
-            this.Controls.Add(this.spacerPanel);
-            this.Controls.Add(this.confirmButton);
-            this.Controls.Add(this.cancelButton);
+            this.Controls.Add(this.headerPanel);
         }
 
         private Translator bhj;
+
+        private void ConfirmButton_Click(object sender, EventArgs e)
+        {
+            Confirmed = true;
+        }
     }
 }

@@ -1,10 +1,13 @@
 using System;
-using System.Collections.Generic;
-using System.IO.Ports;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace App
 {
+    /// <summary>
+    /// Tool buttons: 1 close; 2 zoom in, 3 zoom out, 4 100 %, 5 fit; 6 zoom (infoText), 7 image
+    /// size (statusText). The image is panned by dragging it.
+    /// </summary>
     public sealed partial class ImageViewerForm
     {
         private void InitializeComponent()
@@ -27,25 +30,154 @@ namespace App
             this.topPanel = new Panel();
             this.outerPanel = new Panel();
             this.bottomPanel = new Panel();
-            this.Controls.Add(this.pictureBox);
-            this.Controls.Add(this.toolStrip);
+            // toolStrip
+            this.toolButton1.Text = "Schließen";
+            this.toolButton1.Click += new EventHandler(this.ToolButton1_Click);
+            this.toolButton2.Text = "Vergrößern";
+            this.toolButton2.Click += new EventHandler(this.ToolButton2_Click);
+            this.toolButton3.Text = "Verkleinern";
+            this.toolButton3.Click += new EventHandler(this.ToolButton3_Click);
+            this.toolButton4.Text = "100 %";
+            this.toolButton4.Click += new EventHandler(this.ToolButton4_Click);
+            this.toolButton5.Text = "Einpassen";
+            this.toolButton5.Click += new EventHandler(this.ToolButton5_Click);
+            this.toolStrip.GripStyle = ToolStripGripStyle.Hidden;
             this.toolStrip.Items.Add(this.toolButton1);
             this.toolStrip.Items.Add(this.toolSeparator1);
             this.toolStrip.Items.Add(this.toolButton2);
             this.toolStrip.Items.Add(this.toolButton3);
             this.toolStrip.Items.Add(this.toolButton4);
-            this.Controls.Add(this.imagePanel);
             this.toolStrip.Items.Add(this.toolButton5);
             this.toolStrip.Items.Add(this.toolSeparator2);
             this.toolStrip.Items.Add(this.toolButton6);
             this.toolStrip.Items.Add(this.toolButton7);
-            this.Controls.Add(this.leftPanel);
-            this.Controls.Add(this.innerPanel);
-            this.Controls.Add(this.topPanel);
+            // imagePanel: scrolls the picture box, ImageMargin around it
+            this.pictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
+            this.pictureBox.Cursor = Cursors.Hand;
+            this.pictureBox.MouseDown += new MouseEventHandler(this.PictureBox_MouseDown);
+            this.pictureBox.MouseMove += new MouseEventHandler(this.PictureBox_MouseMove);
+            this.pictureBox.MouseUp += new MouseEventHandler(this.PictureBox_MouseUp);
+            this.imagePanel.AutoScroll = true;
+            this.imagePanel.AutoScrollMargin = new Size(ImageMargin, ImageMargin);
+            this.imagePanel.Dock = DockStyle.Fill;
+            this.imagePanel.Controls.Add(this.pictureBox);
+            this.imagePanel.Resize += new EventHandler(this.ImagePanel_Resize);
+            // outerPanel: frame around the image area
+            this.innerPanel.Dock = DockStyle.Fill;
+            this.innerPanel.Controls.Add(this.imagePanel);
+            this.leftPanel.Dock = DockStyle.Left;
+            this.leftPanel.Width = 8;
+            this.topPanel.Dock = DockStyle.Top;
+            this.topPanel.Height = 8;
+            this.bottomPanel.Dock = DockStyle.Bottom;
+            this.bottomPanel.Height = 8;
+            this.outerPanel.Dock = DockStyle.Fill;
+            this.outerPanel.Controls.Add(this.innerPanel);
+            this.outerPanel.Controls.Add(this.leftPanel);
+            this.outerPanel.Controls.Add(this.topPanel);
+            // ImageViewerForm
+            this.ClientSize = new Size(1024, 720);
+            this.StartPosition = FormStartPosition.CenterParent;
             this.Controls.Add(this.outerPanel);
             this.Controls.Add(this.bottomPanel);
+            this.Controls.Add(this.toolStrip);
+            this.Load += new EventHandler(this.ImageViewerForm_Load);
         }
 
         private Translator beo;
+
+        public event EventHandler ZoomChanged
+        {
+            add { AddZoomChanged(value); }
+            remove { RemoveZoomChanged(value); }
+        }
+
+        private void ImageViewerForm_Load(object sender, EventArgs e)
+        {
+            Text = caption;
+            image = new Bitmap(sourcePath);
+            imageWidth = image.Width;
+            imageHeight = image.Height;
+            statusText = imageWidth + " x " + imageHeight;
+            pictureBox.Image = image;
+            isLoaded = true;
+            ToolButton5_Click(this, e);
+        }
+
+        /// <summary>
+        /// Sets the zoom, keeping the image point at the centre of the view (panX, panY) there.
+        /// </summary>
+        private void SetZoom(float factor, bool fit)
+        {
+            if (!isLoaded)
+                return;
+            fitToWindow = fit;
+            viewWidth = imagePanel.ClientSize.Width;
+            viewHeight = imagePanel.ClientSize.Height;
+            panX = (viewWidth / 2f - imagePanel.AutoScrollPosition.X - ImageMargin) / (imageWidth * zoomFactor);
+            panY = (viewHeight / 2f - imagePanel.AutoScrollPosition.Y - ImageMargin) / (imageHeight * zoomFactor);
+            zoomFactor = factor;
+            pictureBox.Size = new Size((int)(imageWidth * factor), (int)(imageHeight * factor));
+            imagePanel.AutoScrollPosition = new Point((int)(panX * pictureBox.Width + ImageMargin - viewWidth / 2f), (int)(panY * pictureBox.Height + ImageMargin - viewHeight / 2f));
+            infoText = (int)Math.Round(factor * 100) + " %";
+            toolButton6.Text = infoText;
+            toolButton7.Text = statusText;
+            EventHandler handler = zoomChanged;
+            if (handler != null)
+                handler(this, EventArgs.Empty);
+        }
+
+        private void ToolButton1_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        private void ToolButton2_Click(object sender, EventArgs e)
+        {
+            SetZoom(zoomFactor * 1.25f, false);
+        }
+
+        private void ToolButton3_Click(object sender, EventArgs e)
+        {
+            SetZoom(zoomFactor / 1.25f, false);
+        }
+
+        private void ToolButton4_Click(object sender, EventArgs e)
+        {
+            SetZoom(1f, false);
+        }
+
+        private void ToolButton5_Click(object sender, EventArgs e)
+        {
+            float width = (float)(imagePanel.ClientSize.Width - 2 * ImageMargin) / imageWidth;
+            float height = (float)(imagePanel.ClientSize.Height - 2 * ImageMargin) / imageHeight;
+            SetZoom(Math.Max(0.01f, Math.Min(width, height)), true);
+        }
+
+        private void ImagePanel_Resize(object sender, EventArgs e)
+        {
+            if (fitToWindow)
+                ToolButton5_Click(sender, e);
+        }
+
+        private void PictureBox_MouseDown(object sender, MouseEventArgs e)
+        {
+            isDragging = true;
+            mouseStartX = MousePosition.X;
+            mouseStartY = MousePosition.Y;
+            scrollX = -imagePanel.AutoScrollPosition.X;
+            scrollY = -imagePanel.AutoScrollPosition.Y;
+        }
+
+        private void PictureBox_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (isDragging)
+                imagePanel.AutoScrollPosition = new Point(scrollX - (MousePosition.X - mouseStartX), scrollY - (MousePosition.Y - mouseStartY));
+        }
+
+        private void PictureBox_MouseUp(object sender, MouseEventArgs e)
+        {
+            isDragging = false;
+        }
     }
 }

@@ -1,10 +1,13 @@
 using System;
-using System.Collections.Generic;
-using System.IO.Ports;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace App
 {
+    /// <summary>
+    /// Layout: title (label1), progress row (label3, label4), status text (label7), start/stop
+    /// button (button1). The other declared labels and panels have no role the code implies.
+    /// </summary>
     public sealed partial class CalibrationForm
     {
         private void InitializeComponent()
@@ -12,80 +15,120 @@ namespace App
             this.components = new System.ComponentModel.Container();
             this.panel1 = new Panel();
             this.label1 = new Label();
-            this.label2 = new Label();
-            this.panel2 = new Panel();
             this.panel3 = new Panel();
             this.label3 = new Label();
             this.label4 = new Label();
-            this.panel4 = new Panel();
-            this.label5 = new Label();
-            this.label6 = new Label();
             this.panel5 = new Panel();
             this.label7 = new Label();
-            this.panel6 = new Panel();
-            this.label8 = new Label();
-            this.label9 = new Label();
-            this.panel7 = new Panel();
-            this.label10 = new Label();
-            this.label11 = new Label();
             this.panel8 = new Panel();
             this.button1 = new Button();
-            this.panel9 = new Panel();
-            this.label12 = new Label();
-            this.label13 = new Label();
-            this.panel10 = new Panel();
-            this.Controls.Add(this.panel1);
-            this.Controls.Add(this.label1);
-            this.Controls.Add(this.label2);
-            this.Controls.Add(this.panel2);
-            this.Controls.Add(this.panel3);
-            this.Controls.Add(this.label3);
-            this.Controls.Add(this.label4);
-            this.Controls.Add(this.panel4);
-            this.Controls.Add(this.label5);
-            this.Controls.Add(this.label6);
+            // panel1: title
+            this.label1.Dock = DockStyle.Fill;
+            this.label1.Font = LayoutHelper.CreateFont(16f, FontStyle.Bold);
+            this.label1.Text = "Kalibrierung";
+            this.label1.TextAlign = ContentAlignment.MiddleLeft;
+            this.panel1.Dock = DockStyle.Top;
+            this.panel1.Height = 56;
+            this.panel1.Controls.Add(this.label1);
+            // panel3: progress
+            this.label3.Dock = DockStyle.Left;
+            this.label3.Width = 150;
+            this.label3.Text = "Schritt";
+            this.label3.TextAlign = ContentAlignment.MiddleLeft;
+            this.label4.Dock = DockStyle.Fill;
+            this.label4.TextAlign = ContentAlignment.MiddleLeft;
+            this.panel3.Dock = DockStyle.Top;
+            this.panel3.Height = 40;
+            this.panel3.Controls.Add(this.label4);
+            this.panel3.Controls.Add(this.label3);
+            // panel5: status and result text
+            this.label7.Dock = DockStyle.Fill;
+            this.panel5.Dock = DockStyle.Fill;
+            this.panel5.Controls.Add(this.label7);
+            // panel8: start / stop
+            this.button1.Dock = DockStyle.Right;
+            this.button1.Width = 160;
+            this.button1.Text = "Start";
+            this.button1.Click += new EventHandler(this.Button1_Click);
+            this.panel8.Dock = DockStyle.Bottom;
+            this.panel8.Height = 48;
+            this.panel8.Controls.Add(this.button1);
+            // CalibrationForm
+            this.ClientSize = new Size(480, 280);
+            this.Font = LayoutHelper.CreateFont(12f, FontStyle.Regular);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.Padding = new Padding(16);
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Text = "Kalibrierung";
             this.Controls.Add(this.panel5);
-            this.Controls.Add(this.label7);
-            this.Controls.Add(this.panel6);
-            this.Controls.Add(this.label8);
-            this.Controls.Add(this.label9);
-            this.Controls.Add(this.panel7);
-            this.Controls.Add(this.label10);
-            this.Controls.Add(this.label11);
             this.Controls.Add(this.panel8);
-            this.Controls.Add(this.button1);
-            this.Controls.Add(this.panel9);
-            this.Controls.Add(this.label12);
-            this.Controls.Add(this.label13);
-            this.Controls.Add(this.panel10);
+            this.Controls.Add(this.panel3);
+            this.Controls.Add(this.panel1);
+            this.FormClosed += new FormClosedEventHandler(this.CalibrationForm_FormClosed);
         }
 
         private Translator axd;
 
         private MainForm awx;
 
+        private void Button1_Click(object sender, EventArgs e)
+        {
+            if (isBusy)
+            {
+                awx.session.StopCalibration();
+            }
+            else
+            {
+                label4.Text = "";
+                awx.session.StartCalibration();
+            }
+        }
+
+        private void ShowState(string text, bool busy)
+        {
+            isBusy = busy;
+            button1.Text = busy ? "Stopp" : "Start";
+            label7.Text = text;
+        }
+
         private void ayl(object sender, EventArgs e)
         {
+            ShowState("Kalibrierung läuft ...", true);
         }
 
         private void aym(object sender, int step, int steps)
         {
+            label4.Text = step + " von " + steps;
         }
 
         private void ayh(object sender, EventArgs e)
         {
+            ShowState(successMessage, false);
         }
 
         private void ayg(object sender, EventArgs e)
         {
+            ShowState(failedMessage, false);
         }
 
         private void ayf(object sender, EventArgs e)
         {
+            ShowState(stopFailedMessage, isBusy);
         }
 
         private void aye(object sender, EventArgs e)
         {
+            ShowState(startFailedMessage, false);
+        }
+
+        private void CalibrationForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            awx.session.CalibrationStarted -= new EventHandler(this.ayl);
+            awx.session.CalibrationProgress -= new SessionController.CalibrationProgressHandler(this.aym);
+            awx.session.CalibrationSucceeded -= new EventHandler(this.ayh);
+            awx.session.CalibrationFailed -= new EventHandler(this.ayg);
+            awx.session.CalibrationStopFailed -= new EventHandler(this.ayf);
+            awx.session.CalibrationStartFailed -= new EventHandler(this.aye);
         }
     }
 }

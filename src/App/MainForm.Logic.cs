@@ -345,6 +345,7 @@ namespace App
 
         private void LinkLabelHelp_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
+            new BrowserDialog(translator.Language, linkLabelHelp.Text, configData).ShowDialog(this);
         }
     }
 }
