@@ -5,8 +5,7 @@ using System.Windows.Forms;
 namespace App
 {
     /// <summary>
-    /// Three answers as in a yes/no/cancel question: confirmButton (OK, sets Confirmed),
-    /// optionButton (No), cancelButton (Cancel).
+    /// Answers yes (sets Confirmed), no, cancel.
     /// </summary>
     public sealed partial class ConfirmationDialog
     {
@@ -39,7 +38,7 @@ namespace App
             this.messagePanel.Dock = DockStyle.Fill;
             this.messagePanel.Controls.Add(this.messageLabel);
             this.messagePanel.Controls.Add(this.infoLabel);
-            // buttonPanel: confirm, option and cancel, the spacer between them
+            // buttonPanel
             this.confirmButton.Dock = DockStyle.Left;
             this.confirmButton.Width = 140;
             this.confirmButton.FlatStyle = FlatStyle.Flat;
@@ -64,7 +63,6 @@ namespace App
             this.buttonPanel.Controls.Add(this.optionButton);
             this.buttonPanel.Controls.Add(this.confirmButton);
             // ConfirmationDialog
-            this.AcceptButton = this.confirmButton;
             this.CancelButton = this.cancelButton;
             this.ClientSize = new Size(520, 240);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;

@@ -5,8 +5,8 @@ using System.Windows.Forms;
 namespace App
 {
     /// <summary>
-    /// Tool buttons: 1 close; 2 zoom in, 3 zoom out, 4 100 %, 5 fit; 6 zoom (infoText), 7 image
-    /// size (statusText). The image is panned by dragging it.
+    /// Tool buttons: close; zoom in, out, 100 %, fit; zoom and image size. Dragging pans.
+    /// leftPanel, innerPanel, topPanel and bottomPanel only give the constructor's paddings.
     /// </summary>
     public sealed partial class ImageViewerForm
     {
@@ -34,26 +34,17 @@ namespace App
             this.toolButton1.Text = "Schließen";
             this.toolButton1.Click += new EventHandler(this.ToolButton1_Click);
             this.toolButton2.Text = "Vergrößern";
-            this.toolButton2.Click += new EventHandler(this.ToolButton2_Click);
+            this.toolButton2.Click += new EventHandler(this.ZoomButton_Click);
             this.toolButton3.Text = "Verkleinern";
-            this.toolButton3.Click += new EventHandler(this.ToolButton3_Click);
+            this.toolButton3.Click += new EventHandler(this.ZoomButton_Click);
             this.toolButton4.Text = "100 %";
-            this.toolButton4.Click += new EventHandler(this.ToolButton4_Click);
+            this.toolButton4.Click += new EventHandler(this.ZoomButton_Click);
             this.toolButton5.Text = "Einpassen";
             this.toolButton5.Click += new EventHandler(this.ToolButton5_Click);
-            this.toolStrip.GripStyle = ToolStripGripStyle.Hidden;
-            this.toolStrip.Items.Add(this.toolButton1);
-            this.toolStrip.Items.Add(this.toolSeparator1);
-            this.toolStrip.Items.Add(this.toolButton2);
-            this.toolStrip.Items.Add(this.toolButton3);
-            this.toolStrip.Items.Add(this.toolButton4);
-            this.toolStrip.Items.Add(this.toolButton5);
-            this.toolStrip.Items.Add(this.toolSeparator2);
-            this.toolStrip.Items.Add(this.toolButton6);
-            this.toolStrip.Items.Add(this.toolButton7);
-            // imagePanel: scrolls the picture box, ImageMargin around it
+            this.toolStrip.Items.AddRange(new ToolStripItem[] { this.toolButton1, this.toolSeparator1, this.toolButton2, this.toolButton3,
+                this.toolButton4, this.toolButton5, this.toolSeparator2, this.toolButton6, this.toolButton7 });
+            // imagePanel scrolls the picture box
             this.pictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
-            this.pictureBox.Cursor = Cursors.Hand;
             this.pictureBox.MouseDown += new MouseEventHandler(this.PictureBox_MouseDown);
             this.pictureBox.MouseMove += new MouseEventHandler(this.PictureBox_MouseMove);
             this.pictureBox.MouseUp += new MouseEventHandler(this.PictureBox_MouseUp);
@@ -62,24 +53,12 @@ namespace App
             this.imagePanel.Dock = DockStyle.Fill;
             this.imagePanel.Controls.Add(this.pictureBox);
             this.imagePanel.Resize += new EventHandler(this.ImagePanel_Resize);
-            // outerPanel: frame around the image area
-            this.innerPanel.Dock = DockStyle.Fill;
-            this.innerPanel.Controls.Add(this.imagePanel);
-            this.leftPanel.Dock = DockStyle.Left;
-            this.leftPanel.Width = 8;
-            this.topPanel.Dock = DockStyle.Top;
-            this.topPanel.Height = 8;
-            this.bottomPanel.Dock = DockStyle.Bottom;
-            this.bottomPanel.Height = 8;
             this.outerPanel.Dock = DockStyle.Fill;
-            this.outerPanel.Controls.Add(this.innerPanel);
-            this.outerPanel.Controls.Add(this.leftPanel);
-            this.outerPanel.Controls.Add(this.topPanel);
+            this.outerPanel.Controls.Add(this.imagePanel);
             // ImageViewerForm
             this.ClientSize = new Size(1024, 720);
             this.StartPosition = FormStartPosition.CenterParent;
             this.Controls.Add(this.outerPanel);
-            this.Controls.Add(this.bottomPanel);
             this.Controls.Add(this.toolStrip);
             this.Load += new EventHandler(this.ImageViewerForm_Load);
         }
@@ -104,21 +83,13 @@ namespace App
             ToolButton5_Click(this, e);
         }
 
-        /// <summary>
-        /// Sets the zoom, keeping the image point at the centre of the view (panX, panY) there.
-        /// </summary>
         private void SetZoom(float factor, bool fit)
         {
             if (!isLoaded)
                 return;
             fitToWindow = fit;
-            viewWidth = imagePanel.ClientSize.Width;
-            viewHeight = imagePanel.ClientSize.Height;
-            panX = (viewWidth / 2f - imagePanel.AutoScrollPosition.X - ImageMargin) / (imageWidth * zoomFactor);
-            panY = (viewHeight / 2f - imagePanel.AutoScrollPosition.Y - ImageMargin) / (imageHeight * zoomFactor);
             zoomFactor = factor;
             pictureBox.Size = new Size((int)(imageWidth * factor), (int)(imageHeight * factor));
-            imagePanel.AutoScrollPosition = new Point((int)(panX * pictureBox.Width + ImageMargin - viewWidth / 2f), (int)(panY * pictureBox.Height + ImageMargin - viewHeight / 2f));
             infoText = (int)Math.Round(factor * 100) + " %";
             toolButton6.Text = infoText;
             toolButton7.Text = statusText;
@@ -132,26 +103,16 @@ namespace App
             Close();
         }
 
-        private void ToolButton2_Click(object sender, EventArgs e)
+        private void ZoomButton_Click(object sender, EventArgs e)
         {
-            SetZoom(zoomFactor * 1.25f, false);
-        }
-
-        private void ToolButton3_Click(object sender, EventArgs e)
-        {
-            SetZoom(zoomFactor / 1.25f, false);
-        }
-
-        private void ToolButton4_Click(object sender, EventArgs e)
-        {
-            SetZoom(1f, false);
+            SetZoom(sender == toolButton2 ? zoomFactor * 1.25f : sender == toolButton3 ? zoomFactor / 1.25f : 1f, false);
         }
 
         private void ToolButton5_Click(object sender, EventArgs e)
         {
-            float width = (float)(imagePanel.ClientSize.Width - 2 * ImageMargin) / imageWidth;
-            float height = (float)(imagePanel.ClientSize.Height - 2 * ImageMargin) / imageHeight;
-            SetZoom(Math.Max(0.01f, Math.Min(width, height)), true);
+            viewWidth = imagePanel.ClientSize.Width - 2 * ImageMargin;
+            viewHeight = imagePanel.ClientSize.Height - 2 * ImageMargin;
+            SetZoom(Math.Max(0.01f, Math.Min((float)viewWidth / imageWidth, (float)viewHeight / imageHeight)), true);
         }
 
         private void ImagePanel_Resize(object sender, EventArgs e)

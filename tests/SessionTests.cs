@@ -42,7 +42,7 @@ namespace Galsavik.Tests
         /// Starts the scales stand-in and the main window in the live view, opens the session on
         /// the stand-in's port, feeds it weights and waits until the view has them.
         /// </summary>
-        private static void Run(Action<MainForm, Process> test)
+        internal static void Run(Action<MainForm, Process> test)
         {
             string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/scales/scales.py");
             ProcessStartInfo info = new ProcessStartInfo("python3", "\"" + script + "\" --link \"" + Link + "\"");

@@ -5,8 +5,7 @@ using System.Windows.Forms;
 namespace App
 {
     /// <summary>
-    /// Layout: title (label1), progress row (label3, label4), status text (label7), start/stop
-    /// button (button1). The other declared labels and panels have no role the code implies.
+    /// The other declared labels and panels have no role the code implies.
     /// </summary>
     public sealed partial class CalibrationForm
     {
