@@ -13,7 +13,8 @@ namespace App
 
     public enum ItemState
     {
-        Normal
+        Normal,
+        Selected
     }
 
     public enum DisplayMode
