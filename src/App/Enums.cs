@@ -23,8 +23,13 @@ namespace App
         Reduced
     }
 
+    /// <summary>
+    /// Which sums the corner view's badges show.
+    /// </summary>
     public enum MeasurementMode
     {
+        Sides,
+        Diagonals
     }
 
     public enum ToolbarKind
