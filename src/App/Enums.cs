@@ -13,7 +13,8 @@ namespace App
 
     public enum ItemState
     {
-        Normal
+        Normal,
+        Selected
     }
 
     public enum DisplayMode
@@ -22,8 +23,13 @@ namespace App
         Reduced
     }
 
+    /// <summary>
+    /// Which sums the corner view's badges show.
+    /// </summary>
     public enum MeasurementMode
     {
+        Sides,
+        Diagonals
     }
 
     public enum ToolbarKind
