@@ -51,5 +51,26 @@ namespace Galsavik.Tests
                 form.Dispose();
             }
         }
+
+        [Fact]
+        public void AxleViewTakesTheAxleCountFromTheWeightsAndSumsThreeAxles()
+        {
+            MainForm form = Start("axle");
+            try
+            {
+                object view = TestHost.Get<object>(form, "gridView");
+                Assert.False(TestHost.Get<bool>(view, "IsReady"));
+                TestHost.Call(form, "Session_WeightReceived", form, new int[] { 3000, 3100, 2500, 2450, 2400, 2380 });
+                WeightDisplay[] sums = TestHost.Get<WeightDisplay[]>(view, "sumDisplays");
+                Assert.Equal(3, TestHost.Get<int>(view, "axleCount"));
+                Assert.Equal(new[] { Kg(6100), Kg(4950), Kg(4780), Kg(7900), Kg(7930) }, Array.ConvertAll(sums, d => d.Text));
+                Assert.Equal(Kg(15830), TestHost.Get<WeightDisplay>(view, "totalDisplay").Text);
+                Assert.Equal("Bereit", TestHost.Get<StatusBadge>(view, "statusBadge").Value);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
     }
 }
