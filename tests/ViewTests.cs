@@ -72,5 +72,29 @@ namespace Galsavik.Tests
                 form.Dispose();
             }
         }
+
+        [Fact]
+        public void FocusViewPutsTheCentreOfGravityWhereTheLeverRuleGivesIt()
+        {
+            MainForm form = Start("focus");
+            try
+            {
+                object view = TestHost.Get<object>(form, "entryView");
+                foreach (char key in "2800\r1600")
+                    TestHost.Call(view, "StatusBadge_KeyPress", view, new KeyPressEventArgs(key));
+                TestHost.Call(form, "Session_WeightReceived", form, new int[] { 620, 540, 410, 430 });
+                // 2800 mm * 840 kg (rear) / 2000 kg = 1176 mm, 1600 mm * 970 kg (right) / 2000 kg = 776 mm
+                Assert.Equal("1176 mm", Shown(view, "weightDisplay12"));
+                Assert.Equal("776 mm", Shown(view, "weightDisplay13"));
+                object image = TestHost.Get<object>(view, "imagePanel");
+                int top = TestHost.Get<int>(image, "selectionTop");
+                TestHost.Call(form, "Session_WeightReceived", form, new int[] { 400, 400, 600, 600 });
+                Assert.True(TestHost.Get<int>(image, "selectionTop") > top);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
     }
 }
