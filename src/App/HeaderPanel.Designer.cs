@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.IO.Ports;
 using System.Windows.Forms;
 
 namespace App
@@ -25,21 +23,22 @@ namespace App
             this.Label_11 = new Label();
             this.Label_12 = new Label();
             this.Label_13 = new Label();
-            this.Controls.Add(this.PictureBox_Logo);
-            this.Controls.Add(this.Panel_Header);
+            this.Label_1.AutoSize = true;
+            this.Label_1.Location = new System.Drawing.Point(20, 20);
+            this.Label_1.Text = this.headerText;
             this.Controls.Add(this.Label_1);
+            this.Label_2.AutoSize = true;
+            this.Label_2.Location = new System.Drawing.Point(20, 60);
+            this.Label_2.Text = this.subText;
             this.Controls.Add(this.Label_2);
+            this.Label_3.AutoSize = true;
+            this.Label_3.Location = new System.Drawing.Point(20, 100);
+            this.Label_3.Text = this.infoText;
             this.Controls.Add(this.Label_3);
+            this.Label_4.AutoSize = true;
+            this.Label_4.Location = new System.Drawing.Point(20, 140);
+            this.Label_4.Text = this.statusText;
             this.Controls.Add(this.Label_4);
-            this.Controls.Add(this.Label_5);
-            this.Controls.Add(this.Label_6);
-            this.Controls.Add(this.Label_7);
-            this.Controls.Add(this.Label_8);
-            this.Controls.Add(this.Label_9);
-            this.Controls.Add(this.Label_10);
-            this.Controls.Add(this.Label_11);
-            this.Controls.Add(this.Label_12);
-            this.Controls.Add(this.Label_13);
         }
 
         public HeaderPanel(DisplayOptions itemPresentation, Translator translator)

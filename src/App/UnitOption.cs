@@ -41,5 +41,8 @@ namespace App
     /// </summary>
     public sealed class PortInfo
     {
+        public string Name;
+        public int Channel;
+        public string Info;
     }
 }
