@@ -226,7 +226,8 @@ namespace App
                     serial.Open();
                     FUNKID = -1;
                     received.Length = 0;
-                    serial.Write(GetPrefix(), 0, GetPrefix().Length);
+                    byte[] prefix = GetPrefix();
+                    serial.Write(prefix, 0, prefix.Length);
                     await Task.Delay((int)delayms);
                     if (ReadAnswer(serial))
                     {
@@ -248,7 +249,9 @@ namespace App
         private bool ReadAnswer(SerialPort serial)
         {
             bool answered = false;
-            received.Append(serial.ReadExisting());
+            // Mono's ReadExisting blocks while nothing waits.
+            if (serial.BytesToRead > 0)
+                received.Append(serial.ReadExisting());
             foreach (string[] frame in AdapterProtocol.TakeFrames(received))
             {
                 if (frame[0] == "CFG" && frame.Length > 1 && int.TryParse(frame[1], out FUNKID))
