@@ -25,9 +25,23 @@ namespace App
             return false;
         }
 
+        /// <summary>
+        /// Opens the file with the desktop's opener.
+        /// </summary>
         public static bool TryOpen(string path)
         {
-            return false;
+            try
+            {
+                if (System.Environment.OSVersion.Platform == System.PlatformID.Unix)
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + path + "\"");
+                else
+                    System.Diagnostics.Process.Start(path);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.IO.Ports;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace App
@@ -24,26 +23,50 @@ namespace App
             this.lblIndex = new Label();
             this.picIcon = new PictureBox();
             this.picState = new PictureBox();
+            this.pnlTitle.Dock = DockStyle.Fill;
+            this.pnlTitle.Controls.Add(this.lblSubtitle);
+            this.pnlTitle.Controls.Add(this.lblTitle);
+            this.lblTitle.Dock = DockStyle.Top;
+            this.lblTitle.Height = 30;
+            this.lblSubtitle.Dock = DockStyle.Fill;
+            this.pnlValues.Dock = DockStyle.Right;
+            this.pnlValues.Width = 150;
+            this.pnlValues.Controls.Add(this.lblValue);
+            this.lblValue.Dock = DockStyle.Fill;
+            this.lblValue.TextAlign = ContentAlignment.MiddleRight;
+            this.pnlUnit.Dock = DockStyle.Right;
+            this.pnlUnit.Width = 50;
+            this.pnlUnit.Controls.Add(this.lblUnit);
+            this.lblUnit.Dock = DockStyle.Fill;
+            this.lblUnit.TextAlign = ContentAlignment.MiddleLeft;
+            this.pnlIndex.Dock = DockStyle.Left;
+            this.pnlIndex.Width = 60;
+            this.pnlIndex.Controls.Add(this.lblIndex);
+            this.lblIndex.Dock = DockStyle.Fill;
+            this.lblIndex.TextAlign = ContentAlignment.MiddleCenter;
             this.Controls.Add(this.pnlTitle);
-            this.Controls.Add(this.lblTitle);
-            this.Controls.Add(this.lblSubtitle);
             this.Controls.Add(this.pnlValues);
-            this.Controls.Add(this.lblValue);
-            this.Controls.Add(this.lblQuantity);
-            this.Controls.Add(this.lblTotal);
-            this.Controls.Add(this.pnlQuantity);
             this.Controls.Add(this.pnlUnit);
-            this.Controls.Add(this.lblUnit);
             this.Controls.Add(this.pnlIndex);
-            this.Controls.Add(this.lblIndex);
-            this.Controls.Add(this.picIcon);
-            this.Controls.Add(this.picState);
+            foreach (Label label in new Label[] { this.lblTitle, this.lblSubtitle, this.lblValue, this.lblUnit, this.lblIndex })
+                label.MouseDown += new MouseEventHandler(this.OnRowPressed);
+            this.BackColor = Color.WhiteSmoke;
+            this.Size = new Size(600, 64);
         }
 
         private void OnRowPressed(object sender, MouseEventArgs e)
         {
             if (ItemSelected != null)
                 ItemSelected(this, EventArgs.Empty);
+        }
+
+        public void SetTexts(string title, string subtitle, string value)
+        {
+            lblTitle.Text = title;
+            lblSubtitle.Text = subtitle;
+            lblValue.Text = value;
+            lblUnit.Text = unitShort;
+            lblIndex.Text = primaryKey.ToString();
         }
     }
 }
