@@ -45,6 +45,12 @@ namespace Galsavik.Tests
         {
             WatchDialogs();
             MainForm form = new MainForm();
+            form.Disposed += delegate
+            {
+                SessionController session = Get<SessionController>(form, "session");
+                if (session != null)
+                    session.CloseAsync();
+            };
             form.Show();
             Pump(() => Get<System.Timers.Timer>(form, "checkExitTimer").Enabled, 10000);
             Pump(() => false, 800);

@@ -177,8 +177,7 @@ namespace App
                 FieldInfo field = GetType().GetField("caption" + (i + 1).ToString("00"), BindingFlags.Instance | BindingFlags.NonPublic);
                 field.SetValue(this, messageHandler.GetText("measurement." + field.Name, texts[i]));
             }
-            zoomToolTipText = messageHandler.GetText("measurement.zoom", "Zoom");
-            titleLabel.Text = weighingMode ? caption02 : caption01;
+            zoomToolTipText = WeightDisplayView.SetTitle(titleLabel, zoomPanel, messageHandler, "measurement", weighingMode ? caption02 : caption01);
             toolbars[0].SetCaptions(caption03, caption05, caption06, caption07);
             toolbars[1].SetCaptions(caption04, caption05, caption06, caption07);
             weightDisplay.Caption = caption08;
