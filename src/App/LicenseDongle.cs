@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace App
 {
@@ -71,6 +72,48 @@ namespace App
 
 
         private int developerId = 0;
+
+        public int Open()
+        {
+            developerId = DeveloperId;
+            DeveloperNumber = developerId.ToString("X8");
+            return LcOpen(dongleId, developerId, ref handle);
+        }
+
+        /// <summary>
+        /// Logs in with the user password (8 bytes, zero-padded).
+        /// </summary>
+        public int Login(string password)
+        {
+            Byte[] bytes = new Byte[8];
+            Encoding.ASCII.GetBytes(password, 0, Math.Min(password.Length, 8), bytes, 0);
+            return LcPasswd(handle, 0, bytes);
+        }
+
+        public int Read(int address, Byte[] block)
+        {
+            return LcRead(handle, address, block);
+        }
+
+        public bool HasHeader(Byte[] block)
+        {
+            return block[0] == HeaderByte1 && block[1] == HeaderByte2 && block[2] == HeaderByte3 && block[3] == HeaderByte4;
+        }
+
+        public int ReadSerialNumber()
+        {
+            HardwareInfo info = new HardwareInfo();
+            int result = LcGetHardwareInfo(handle, ref info);
+            if (result == 0)
+                SerialNumber = BitConverter.ToString(info.SerialBytes).Replace("-", "");
+            return result;
+        }
+
+        public void Close()
+        {
+            LcClose(handle);
+            handle = 0;
+        }
 
         /// <summary>
         /// Structure for containing data from GetDongleHardwareInfo function.
