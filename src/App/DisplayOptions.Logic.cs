@@ -13,6 +13,11 @@ namespace App
         public int decimals;
 
         /// <summary>
+        /// Password asked before closing when showAxes is set.
+        /// </summary>
+        public string exitPassword = "";
+
+        /// <summary>
         /// Default layout and icons.
         /// </summary>
         private void awh()

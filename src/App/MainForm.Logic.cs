@@ -325,17 +325,53 @@ namespace App
                 toolbar.Enabled = enabled || keepToolbar;
         }
 
+        /// <summary>
+        /// Asks for the password before closing; true when the one of the settings is entered.
+        /// </summary>
         private bool PasswordForm()
         {
-            return true;
+            using (Form dialog = new Form())
+            {
+                TextBox input = new TextBox();
+                Button ok = new Button();
+                input.UseSystemPasswordChar = true;
+                input.SetBounds(12, 12, 200, 24);
+                ok.Text = "OK";
+                ok.DialogResult = DialogResult.OK;
+                ok.SetBounds(222, 10, 75, 26);
+                dialog.Text = "Passwort";
+                dialog.FormBorderStyle = FormBorderStyle.FixedDialog;
+                dialog.StartPosition = FormStartPosition.CenterParent;
+                dialog.ClientSize = new Size(309, 48);
+                dialog.AcceptButton = ok;
+                dialog.Controls.Add(input);
+                dialog.Controls.Add(ok);
+                return dialog.ShowDialog(this) == DialogResult.OK && input.Text == configData.exitPassword;
+            }
         }
 
         private void BtnShutdown_Click(object sender, EventArgs e)
         {
+            StartShutdown("/s /t 0");
         }
 
         private void BtnRestart_Click(object sender, EventArgs e)
         {
+            StartShutdown("/r /t 0");
+        }
+
+        private async void StartShutdown(string arguments)
+        {
+            ExternalProcessLauncher psi = new ExternalProcessLauncher();
+            psi.FileName = "shutdown.exe";
+            psi.Name = "Shutdown";
+            psi.Arguments = arguments;
+            psi.Owner = this;
+
+            await psi.StartAsync();
+
+            if (!psi.Started)
+                MessageBox.Show("shutdown.exe konnte nicht gestartet werden!");
         }
 
         private void BtnTeamViewer_Click(object sender, EventArgs e)

@@ -518,7 +518,14 @@ namespace App
                                 e.Cancel = true;
                                 return;
                             }
+                            SaveSettings();
                         }
+                    }
+                    else
+                    {
+                        // The first commit let the window close on a refused password.
+                        e.Cancel = true;
+                        return;
                     }
                 }
             }

@@ -9,6 +9,7 @@ namespace App
 
         public static void Release()
         {
+            Enabled = false;
         }
     }
 }
