@@ -523,7 +523,7 @@ namespace App
                     }
                     else
                     {
-                        // The first commit let the window close on a refused password.
+                        // A refused password keeps the window open.
                         e.Cancel = true;
                         return;
                     }
