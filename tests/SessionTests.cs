@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using App;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Galsavik.Tests
@@ -12,8 +11,6 @@ namespace Galsavik.Tests
     public class SessionTests
     {
         private static readonly int[] Weights = new int[] { 512, 498, 430, 441 };
-
-        private const string Key = "HKEY_CURRENT_USER\\Software\\Weltevia\\ScalesLibrary";
 
         private static readonly string Link = Path.Combine(TestHost.DataHome, "ttyUSB-test");
 
@@ -54,7 +51,6 @@ namespace Galsavik.Tests
             info.RedirectStandardOutput = true;
             Process scales = Process.Start(info);
             MainForm form = null;
-            object port = Registry.GetValue(Key, "SelectedPort", SessionController.AutomaticPort);
             try
             {
                 Assert.Equal("PORT " + Link, scales.StandardOutput.ReadLine());
@@ -74,7 +70,6 @@ namespace Galsavik.Tests
                 File.Delete(Link);
                 if (form != null)
                     form.Dispose();
-                Registry.SetValue(Key, "SelectedPort", port);
             }
         }
     }

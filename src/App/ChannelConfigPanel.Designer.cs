@@ -111,9 +111,6 @@ namespace App
             this.ComboBox_Dezimalstellen.Location = new System.Drawing.Point(225, 440);
             this.ComboBox_Dezimalstellen.Size = new System.Drawing.Size(220, 28);
             this.ComboBox_Dezimalstellen.SelectedIndexChanged += new EventHandler(this.Settings_Changed);
-            this.ComboBox_NetModus.Location = new System.Drawing.Point(460, 440);
-            this.ComboBox_NetModus.Size = new System.Drawing.Size(140, 28);
-            this.ComboBox_NetModus.SelectedIndexChanged += new EventHandler(this.Settings_Changed);
             this.Controls.Add(this.Label_FESKID);
             this.Controls.Add(this.Label_Port_Txt);
             this.Controls.Add(this.ComboBox_NPort);
@@ -126,7 +123,6 @@ namespace App
             this.Controls.Add(this.ListView_NPort);
             this.Controls.Add(this.ComboBox_Einheit);
             this.Controls.Add(this.ComboBox_Dezimalstellen);
-            this.Controls.Add(this.ComboBox_NetModus);
         }
 
         private Translator BMPC;
@@ -145,7 +141,7 @@ namespace App
 
         /// <summary>
         /// Fills the fixed lists; index 0 of the channel list is no choice, so index n is channel n.
-        /// No field names the net modes, so ComboBox_NetModus stays empty.
+        /// No field names the net modes, so ComboBox_NetModus stays empty and is not shown.
         /// </summary>
         private void InitializeFESK()
         {
@@ -155,7 +151,7 @@ namespace App
             ComboBox_FunkID.SelectedIndex = 0;
             ComboBox_Einheit.Items.AddRange(UnitOption.All);
             ComboBox_Dezimalstellen.Items.AddRange(new object[] { IntValue, DigitValue1, DigitValue2, DigitValue3 });
-            foreach (ComboBox box in new ComboBox[] { ComboBox_NPort, ComboBox_FunkID, ComboBox_Einheit, ComboBox_Dezimalstellen, ComboBox_NetModus })
+            foreach (ComboBox box in new ComboBox[] { ComboBox_NPort, ComboBox_FunkID, ComboBox_Einheit, ComboBox_Dezimalstellen })
                 _itemPresentation.AlignCombobox(box);
             foreach (Button button in new Button[] { Button_Search, Button_Verbinden })
                 _itemPresentation.SetButtonState(button, false);

@@ -204,6 +204,8 @@ namespace App
         private async void OnPortSelected(object sender, string portName)
         {
             await Task.Yield();
+            if (calibrationForm != null)
+                calibrationForm.Close();
             selectedPort = portName;
             Registry.SetValue(ScalesRegistryKey, "SelectedPort", portName);
             await DisposeSession();

@@ -45,7 +45,7 @@ namespace App
         /// </summary>
         public WeighingToolbar(bool showCommands, bool showStatus)
         {
-            WrapContents = false;
+
             Padding = new Padding(8, 6, 8, 6);
             modeLabel.AutoSize = true;
             modeLabel.Cursor = Cursors.Hand;
@@ -55,12 +55,12 @@ namespace App
             portBox.Width = 200;
             portBox.DropDown += new EventHandler(PortBox_DropDown);
             portBox.SelectedIndexChanged += new EventHandler(PortBox_SelectedIndexChanged);
-            statusLabel.AutoSize = true;
+            statusLabel.AutoEllipsis = true;
+            statusLabel.Width = 360;
             statusLabel.Visible = showStatus;
             Controls.Add(modeLabel);
             Controls.Add(portLabel);
             Controls.Add(portBox);
-            Controls.Add(statusLabel);
             for (int i = 0; i < commandButtons.Length; i++)
             {
                 commandButtons[i] = new Button();
@@ -71,6 +71,7 @@ namespace App
                 commandButtons[i].Click += new EventHandler(CommandButton_Click);
                 Controls.Add(commandButtons[i]);
             }
+            Controls.Add(statusLabel);
             foreach (Control control in Controls)
                 control.Margin = new Padding(4, 6, 4, 0);
             FillPorts();
