@@ -63,9 +63,14 @@ namespace App
             context = SynchronizationContext.Current;
         }
 
-        public string PortName
+        /// <summary>
+        /// The serial ports of the machine, sorted.
+        /// </summary>
+        public static string[] GetPortNames()
         {
-            get { return portName; }
+            string[] names = SerialPort.GetPortNames();
+            Array.Sort(names);
+            return names;
         }
 
         /// <summary>
@@ -77,8 +82,7 @@ namespace App
             portName = name;
             if (name == AutomaticPort)
             {
-                string[] names = SerialPort.GetPortNames();
-                Array.Sort(names);
+                string[] names = GetPortNames();
                 portName = names.Length > 0 ? names[0] : "";
             }
             running = true;

@@ -58,7 +58,7 @@ namespace App
         }
 
         /// <summary>
-        /// 0 normal, 1 selected, 2 inactive; picks the colour and image.
+        /// 0 normal, 1 selected, 2 inactive; picks the colours.
         /// </summary>
         public int State
         {
@@ -71,15 +71,6 @@ namespace App
             }
         }
 
-        public void SetImages(Bitmap normal, Bitmap pressed, Bitmap selected, Bitmap disabled)
-        {
-            normalImage = normal;
-            pressedImage = pressed;
-            selectedImage = selected;
-            disabledImage = disabled;
-            UpdateAppearance();
-        }
-
         protected override void OnCreateControl()
         {
             base.OnCreateControl();
@@ -90,7 +81,6 @@ namespace App
         {
             BackColor = state == 1 ? selectedColor : inputColor;
             ForeColor = isActive ? Color.Black : Color.Gray;
-            picIcon.Image = !isActive ? disabledImage : isPressed ? pressedImage : state == 1 ? selectedImage : normalImage;
         }
 
         private void OnPressed(object sender, MouseEventArgs e)

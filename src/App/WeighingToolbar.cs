@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.IO.Ports;
 using System.Windows.Forms;
 
 namespace App
@@ -150,9 +149,7 @@ namespace App
             object selected = portBox.SelectedItem;
             portBox.Items.Clear();
             portBox.Items.Add(SessionController.AutomaticPort);
-            string[] names = SerialPort.GetPortNames();
-            Array.Sort(names);
-            portBox.Items.AddRange(names);
+            portBox.Items.AddRange(SessionController.GetPortNames());
             if (selected != null)
                 SelectPort((string)selected);
             selecting = wasSelecting;
