@@ -34,7 +34,7 @@ namespace Galsavik.Tests
         public void HelpLinkShowsTheShippedPageAndCloses()
         {
             MainForm form = TestHost.StartMainForm();
-            string page = null;
+            string shown = null;
             Timer timer = new Timer();
             timer.Tick += delegate
             {
@@ -43,7 +43,7 @@ namespace Galsavik.Tests
                     if (open is BrowserDialog && open.Visible)
                     {
                         timer.Stop();
-                        page = LayoutHelper.GetResourcesPath() + "help." + TestHost.Get<string>(open, "cultureName") + ".html";
+                        shown = TestHost.Get<WebBrowser>(open, "webBrowser").Controls[0].Text;
                         TestHost.Get<Button>(open, "closeButton").PerformClick();
                         return;
                     }
@@ -51,7 +51,7 @@ namespace Galsavik.Tests
             };
             timer.Start();
             TestHost.Call(form, "LinkLabelHelp_LinkClicked", form, null);
-            Assert.Contains("<h1>Hilfe", File.ReadAllText(page));
+            Assert.StartsWith("Hilfe zur Radlastwaage", shown);
             timer.Dispose();
             form.Dispose();
         }
