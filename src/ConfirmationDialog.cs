@@ -17,7 +17,7 @@ public sealed partial class ConfirmationDialog: Form {
 	private Button confirmButton;
 	private Button cancelButton;
 	public ConfirmationDialog(App.Translator owner, DisplayOptions options) {
-		// Assigned before bhz() runs, unlike the other dialogs, so both are already set if it
+		// Assigned before InitializeComponent() runs, unlike the other dialogs, so both are already set if it
 		// reads them.
 		bhj = owner;
 		displayOptions = options;

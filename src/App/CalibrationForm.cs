@@ -42,7 +42,7 @@ namespace App
         public CalibrationForm(ref MainForm TerminalForm, ref Translator activeLanguage)
         {
 
-            // German message texts fixed here, before ayn() runs, independent of activeLanguage.
+            // German message texts fixed here, before InitializeComponent() runs, independent of activeLanguage.
             this.failedMessage = "Kalibrierung fehlgeschlagen (Fehler oder Abbruch durch Benutzer)!";
             this.successMessage = "Kalibrierung erfolgreich!";
             this.stopFailedMessage = "Kalibriervorgang konnte nicht gestoppt werden!";
