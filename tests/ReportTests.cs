@@ -76,13 +76,16 @@ namespace Galsavik.Tests
                 TileMenu menu = TestHost.Get<TileMenu>(form, "tileMenu");
                 foreach (string vin in new[] { "WBA1", "WBA2", "WBA3" })
                 {
-                    Confirm(view, vin, "", TestHost.DataHome);
+                    Confirm(view, vin, vin == "WBA2" ? "Probe \"A\" & B" : "", TestHost.DataHome);
                     menu.SelectTile("store", false, true);
                 }
                 menu.SelectTile("reports", false, true);
                 ReportArchiveView archive = TestHost.Get<ReportArchiveView>(form, "archiveView");
                 ListItemRow[] rows = TestHost.Get<Control>(TestHost.Get<Control>(archive, "listView"), "pnlItems").Controls.Cast<ListItemRow>().ToArray();
                 Assert.Equal(new[] { "WBA1", "WBA2", "WBA3" }, rows.Select(r => TestHost.Get<Label>(r, "lblTitle").Text));
+                Label comment = TestHost.Get<Label>(rows[1], "lblSubtitle");
+                Assert.EndsWith("Probe \"A\" & B", comment.Text);
+                Assert.False(comment.UseMnemonic);
                 Action<int, Func<bool>> tap = (i, done) =>
                 {
                     TestHost.Call(rows[i], "OnRowPressed", rows[i], null);

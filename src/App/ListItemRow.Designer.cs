@@ -49,7 +49,11 @@ namespace App
             this.Controls.Add(this.pnlUnit);
             this.Controls.Add(this.pnlIndex);
             foreach (Label label in new Label[] { this.lblTitle, this.lblSubtitle, this.lblValue, this.lblUnit, this.lblIndex })
+            {
+                // The texts are stored ones: an "&" in them is shown, not taken as a shortcut.
+                label.UseMnemonic = false;
                 label.MouseDown += new MouseEventHandler(this.OnRowPressed);
+            }
             this.BackColor = Color.WhiteSmoke;
             this.Size = new Size(600, 64);
         }
