@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using App;
 using Xunit;
@@ -33,6 +34,19 @@ namespace Galsavik.Tests
                 Assert.Equal("420 kg", Shown(form, "netDisplay"));
                 Assert.Equal("420 kg", Shown(form, "grossDisplay"));
                 Assert.Equal(unitSlots, TestHost.Get<int>(TestHost.Get<Control>(form, "entryPanel"), "unitCount"));
+
+                // The settings' unit (fourth slot) repeats the third; each tap shows the next unit.
+                DisplayOptions options = TestHost.Get<DisplayOptions>(form, "configData");
+                options.unitName = "Pfund";
+                options.unitSymbol = "lb";
+                options.unitFactor = "2.20462";
+                TestHost.Call(form, "ApplySettings");
+                Control unit = TestHost.Get<Control>(TestHost.Get<Control>(form, "entryPanel"), "unitDisplay");
+                foreach (string shown in new[] { "Kilogramm kg", "Tonne t", "Pfund lb", "Kilogramm kg" })
+                {
+                    TestHost.Call(unit.Controls[0], "OnClick", EventArgs.Empty);
+                    Assert.Equal(shown, unit.Text);
+                }
             }
             finally
             {
@@ -50,12 +64,16 @@ namespace Galsavik.Tests
                 TestHost.Call(form, "Session_WeightReceived", form, new int[] { 100, 120, 90, 110 });
                 TestHost.Get<Button>(panel, "btnOk").PerformClick();
                 TestHost.Call(form, "Session_WeightReceived", form, new int[] { 150, 170, 90, 110 });
+                Assert.Equal("100 kg", Shown(form, "weightDisplay"));
                 Assert.Equal("420 kg", Shown(form, "tareDisplay"));
                 Assert.Equal("100 kg", Shown(form, "netDisplay"));
                 Assert.Equal("520 kg", Shown(form, "grossDisplay"));
+                Assert.Equal("Netto", TestHost.Get<StatusBadge>(panel, "statusBadge").Value);
                 TestHost.Get<Button>(panel, "btnCancel").PerformClick();
+                Assert.Equal("520 kg", Shown(form, "weightDisplay"));
                 Assert.Equal("0 kg", Shown(form, "tareDisplay"));
                 Assert.Equal("520 kg", Shown(form, "netDisplay"));
+                Assert.Equal("Brutto", TestHost.Get<StatusBadge>(panel, "statusBadge").Value);
             }
             finally
             {

@@ -275,7 +275,8 @@ namespace App
             if (!narrow)
                 tileMenu.Visible = true;
             int top = toolbar != null ? toolbar.Height : 0;
-            Padding = new Padding(0, top, 0, 0);
+            // The views end above the help link, so that it covers none of their buttons.
+            Padding = new Padding(0, top, 0, linkLabelHelp.Height + 16);
             if (toolbar != null)
             {
                 toolbar.SetBounds(0, 0, ClientSize.Width, top);

@@ -9,6 +9,7 @@ namespace App
         private Translator hostPanel;
         private int grossWeight;
         private int tareWeight;
+        private int unitSlot;
 
         private void InitializeComponent()
         {
@@ -108,7 +109,8 @@ namespace App
 
         private void ShowWeights()
         {
-            weightDisplay.SetWeight(grossWeight, unitShort, unitFactor, decimals);
+            // The weight is the net one while a tare is taken, as the status badge says.
+            weightDisplay.SetWeight(grossWeight - tareWeight, unitShort, unitFactor, decimals);
             tareDisplay.SetWeight(tareWeight, unitShort, unitFactor, decimals);
             netDisplay.SetWeight(grossWeight - tareWeight, unitShort, unitFactor, decimals);
             grossDisplay.SetWeight(grossWeight, unitShort, unitFactor, decimals);
@@ -136,12 +138,15 @@ namespace App
         }
 
         /// <summary>
-        /// Goes on to the next of the mode's unit slots.
+        /// Goes on to the next of the mode's unit slots, passing over a slot that repeats the
+        /// shown unit (the fourth slot holds one of the first three).
         /// </summary>
         private void UnitDisplay_Click(object sender, EventArgs e)
         {
-            int slot = Array.FindIndex(unitOptions, FirstUnitSlot, unitCount, option => option.Symbol == unitShort);
-            SelectUnit(unitOptions[(slot + 1) % unitCount]);
+            do
+                unitSlot = unitSlot + 1 < unitCount ? unitSlot + 1 : FirstUnitSlot;
+            while (unitOptions[unitSlot].Symbol == unitShort);
+            SelectUnit(unitOptions[unitSlot]);
         }
 
         private void SelectUnit(UnitOption option)
@@ -177,7 +182,8 @@ namespace App
             decimals = options.decimals;
             UnitOption.All.CopyTo(unitOptions, FirstUnitSlot);
             unitOptions[FourthUnitSlot] = new UnitOption(options.unitName, options.unitSymbol, options.unitFactor);
-            SelectUnit(unitOptions[FourthUnitSlot]);
+            unitSlot = FourthUnitSlot;
+            SelectUnit(unitOptions[unitSlot]);
         }
 
         private void OnZoomIconClicked(object sender, EventArgs e)
