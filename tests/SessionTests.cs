@@ -12,7 +12,7 @@ namespace Galsavik.Tests
     {
         private static readonly int[] Weights = new int[] { 512, 498, 430, 441 };
 
-        private static readonly string Link = Path.Combine(TestHost.DataHome, "ttyUSB-test");
+        internal static readonly string Link = Path.Combine(TestHost.DataHome, "ttyUSB-test");
 
         [Fact]
         public void WeightsFromTheScalesReachTheLiveView()

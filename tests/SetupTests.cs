@@ -1,8 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
-using System.IO.Ports;
-using System.Threading.Tasks;
+using System.Linq;
 using System.Windows.Forms;
 using App;
 using Xunit;
@@ -12,40 +10,47 @@ namespace Galsavik.Tests
     public class SetupTests
     {
         /// <summary>
-        /// Mono never raises DataReceived, so the test calls OnNum_PortComing when the adapter's
-        /// answer waits, as Windows would.
+        /// With the session on the stand-in's port, "Konfigurieren" frees the port for the
+        /// exchange; a refused port gives it back, a configured one opens the session anew.
         /// </summary>
         [Fact]
-        public void ConfigureAdapterSendsTheChannelTelegramToTheAdapter()
+        public void ConfigureFreesTheSessionsPortWritesTheChannelAndTheSessionComesBack()
         {
-            string link = Path.Combine(TestHost.DataHome, "ttyUSB-setup");
-            string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/scales/scales.py");
-            ProcessStartInfo info = new ProcessStartInfo("python3", "\"" + script + "\" --link \"" + link + "\"");
-            info.UseShellExecute = false;
-            info.RedirectStandardOutput = true;
-            Process scales = Process.Start(info);
-            ChannelConfigPanel panel = new ChannelConfigPanel(new Translator("", false, false), null, new DisplayOptions());
-            try
+            SessionTests.Run((form, scales) =>
             {
-                Assert.Equal("PORT " + link, scales.StandardOutput.ReadLine());
-                Task task = (Task)TestHost.Call(panel, "ConfigureAdapter", link, 3, 2000);
-                Assert.True(TestHost.Pump(() =>
+                ChannelConfigPanel panel = TestHost.Get<ChannelConfigPanel>(form, "configPanel");
+                ComboBox ports = TestHost.Get<ComboBox>(panel, "ComboBox_NPort");
+                ProgressBar progress = TestHost.Get<ProgressBar>(panel, "ProgressBar_Container");
+                TestHost.Get<ComboBox>(panel, "ComboBox_FunkID").SelectedIndex = 3;
+                Func<int[], bool> weightsArrive = weights =>
                 {
-                    SerialPort port = TestHost.Get<SerialPort>(panel, "IPC_SERIALPORT");
-                    if (port != null && port.IsOpen && port.BytesToRead > 0)
-                        TestHost.Call(panel, "OnNum_PortComing", port, null);
-                    return task.IsCompleted;
-                }, 8000));
-                Assert.Equal(ConfigState.Configured, TestHost.Get<ConfigState>(panel, "AdapterPort"));
-                Assert.Equal(85, TestHost.Get<ProgressBar>(panel, "ProgressBar_Container").Value);
-            }
-            finally
-            {
+                    scales.StandardInput.WriteLine(string.Join(" ", weights));
+                    scales.StandardInput.Flush();
+                    return TestHost.Pump(() => weights.SequenceEqual(TestHost.Get<int[]>(TestHost.Get<object>(form, "displayView"), "values")), 8000);
+                };
+                TestHost.Answer = DialogResult.Yes;
+                try
+                {
+                    ports.SelectedIndex = ports.Items.Add("/dev/ttyUSB-missing");
+                    TestHost.Call(panel, "InitAdapter_NEU");
+                    Assert.True(TestHost.Pump(() => TestHost.Get<ConfigState>(panel, "AdapterPort") == ConfigState.PortError && TestHost.Get<bool>(form, "portFinderRun") == false, 6000));
+                    Assert.Equal(15, progress.Value);
+                    Assert.True(weightsArrive(new[] { 1, 2, 3, 4 }));
+
+                    ports.SelectedIndex = ports.Items.Add(SessionTests.Link);
+                    TestHost.Call(panel, "InitAdapter_NEU");
+                }
+                finally
+                {
+                    TestHost.Answer = DialogResult.OK;
+                }
+                Assert.True(TestHost.Pump(() => progress.Value == 100, 8000));
+                Assert.True(weightsArrive(new[] { 5, 6, 7, 8 }));
+                Label status = TestHost.Get<Label>(TestHost.Get<object>(form, "toolbar"), "statusLabel");
+                Assert.EndsWith(TestHost.Get<string>(form, "textMessage1") + " " + SessionTests.Link, status.Text);
                 scales.Kill();
-                File.Delete(link);
-                panel.Dispose();
-            }
-            Assert.Contains("RX CH;3\n", scales.StandardOutput.ReadToEnd());
+                Assert.Equal("RX CFG?\nRX CH;3\nRX CH;3\nRX CH;3\nRX CFG?\n", scales.StandardOutput.ReadToEnd());
+            });
         }
 
         [Fact]

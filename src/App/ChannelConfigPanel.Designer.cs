@@ -192,11 +192,13 @@ namespace App
         }
 
         /// <summary>
-        /// Asks each port for the adapter's channel and lists port, channel and answer.
+        /// Asks each port for the adapter's channel and lists port, channel and answer; the
+        /// weighing session lets go of its port meanwhile.
         /// </summary>
         private async void Button_Search_Click(object sender, EventArgs e)
         {
             SetButtons(false);
+            await mainForm.SetPortFinderRun(true);
             string[] ports = SerialPort.GetPortNames();
             FillPorts(ports);
             ListView_NPort.Items.Clear();
@@ -205,6 +207,7 @@ namespace App
                 PortInfo port = await QueryPort(name);
                 ListView_NPort.Items.Add(new ListViewItem(new string[] { port.Name, port.Channel > 0 ? port.Channel.ToString() : "-", port.Info }));
             }
+            await mainForm.SetPortFinderRun(false);
             SetButtons(true);
         }
 

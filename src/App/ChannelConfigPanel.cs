@@ -173,11 +173,14 @@ namespace App
 
             SetButtons(false);
             SetProgress(Init_Running, 5);
+            // The weighing session lets go of the port while the adapter is configured.
+            await mainForm.SetPortFinderRun(true);
 
             // Max 2 secs - try configure device
             await ConfigureAdapter(portname, channel, 2000);
-            // Only Configured raises the event; PortError, Failed and Error leave the progress bar
-            // where it stopped.
+            // Only Configured raises the event, whose handler opens the session on the port;
+            // PortError, Failed and Error leave the progress bar where it stopped and give the
+            // session its port back.
             if (AdapterPort == ConfigState.Configured)
             {
                 SetProgress(Init_Finished, 100);
@@ -188,6 +191,8 @@ namespace App
                 if (cb != null)
                     cb(this, portname);
             }
+            else
+                await mainForm.SetPortFinderRun(false);
 
             // Wait 10 Seconds
             await Task.Delay(Convert.ToInt32(10.0 * 1000.0));
@@ -270,7 +275,8 @@ namespace App
         /// <summary>
         /// Sends Prefix and waits 500 ms for an answer, sends Sequenz Retrys times 500 ms apart,
         /// then sends Prefix again as a check. With 3 retries progress goes 25, 35, 45, 55, 65,
-        /// then 75 or 85, over about 2.5 seconds.
+        /// then 75 or 85, over about 2.5 seconds. After each wait an answer waiting on the port
+        /// is handed to OnNum_PortComing, as no DataReceived comes under Mono.
         /// </summary>
         async Task WriteConfig(int Retrys, byte[] Prefix, byte[] Sequenz)
         {
@@ -282,6 +288,7 @@ namespace App
 
             // 500 ms delay....
             await Task.Delay(500);
+            OnNum_PortComing(IPC_SERIALPORT, null);
 
             // No answer within 500 ms means the adapter is taken as absent and Sequenz is never
             // sent.
@@ -298,6 +305,7 @@ namespace App
 
                 // 500 ms delay....
                 await Task.Delay(500);
+                OnNum_PortComing(IPC_SERIALPORT, null);
             }
 
             SetProgress(Init_FeedbackRetry, 65);
@@ -305,6 +313,7 @@ namespace App
             AdapterPort = ConfigState.RequestSent;
             IPC_SERIALPORT.Write(Prefix, 0, Prefix.Length);
             await Task.Delay(500);
+            OnNum_PortComing(IPC_SERIALPORT, null);
 
             if (AdapterPort == ConfigState.RequestSent) // not changed by incomming packages? 
             {

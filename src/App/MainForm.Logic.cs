@@ -207,10 +207,27 @@ namespace App
             if (calibrationForm != null)
                 calibrationForm.Close();
             selectedPort = portName;
+            portFinderRun = false;
             Registry.SetValue(ScalesRegistryKey, "SelectedPort", portName);
             await DisposeSession();
             await InitializeDisplay(true);
             UpdateLayout();
+        }
+
+        /// <summary>
+        /// While the setup panel searches or configures ports (portFinderRun), the session lets go
+        /// of its port; afterwards it takes it up again, unless a port chosen meanwhile has
+        /// opened a new session.
+        /// </summary>
+        internal async Task SetPortFinderRun(bool run)
+        {
+            if (session == null || portFinderRun == run)
+                return;
+            portFinderRun = run;
+            if (run)
+                await session.CloseAsync();
+            else
+                await session.OpenAsync(selectedPort, true);
         }
 
         /// <summary>
