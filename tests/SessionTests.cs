@@ -39,6 +39,16 @@ namespace Galsavik.Tests
         }
 
         /// <summary>
+        /// Types weights into the stand-in and waits until the live view shows them.
+        /// </summary>
+        internal static bool WeightsArrive(MainForm form, Process scales, int[] weights)
+        {
+            scales.StandardInput.WriteLine(string.Join(" ", weights));
+            scales.StandardInput.Flush();
+            return TestHost.Pump(() => weights.SequenceEqual(Values(form) ?? new int[0]), 8000);
+        }
+
+        /// <summary>
         /// Starts the scales stand-in and the main window in the live view, opens the session on
         /// the stand-in's port, feeds it weights and waits until the view has them.
         /// </summary>
@@ -58,9 +68,7 @@ namespace Galsavik.Tests
                 TestHost.Call(form, "EnableLicensedFunctions");
                 TestHost.Get<TileMenu>(form, "tileMenu").SelectTile("live", false, true);
                 TestHost.Call(form, "OnPortSelected", form, Link);
-                scales.StandardInput.WriteLine(string.Join(" ", Weights));
-                scales.StandardInput.Flush();
-                Assert.True(TestHost.Pump(() => Weights.SequenceEqual(Values(form) ?? new int[0]), 8000));
+                Assert.True(WeightsArrive(form, scales, Weights));
                 test(form, scales);
             }
             finally

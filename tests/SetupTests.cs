@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using App;
 using Xunit;
@@ -22,12 +21,6 @@ namespace Galsavik.Tests
                 ComboBox ports = TestHost.Get<ComboBox>(panel, "ComboBox_NPort");
                 ProgressBar progress = TestHost.Get<ProgressBar>(panel, "ProgressBar_Container");
                 TestHost.Get<ComboBox>(panel, "ComboBox_FunkID").SelectedIndex = 3;
-                Func<int[], bool> weightsArrive = weights =>
-                {
-                    scales.StandardInput.WriteLine(string.Join(" ", weights));
-                    scales.StandardInput.Flush();
-                    return TestHost.Pump(() => weights.SequenceEqual(TestHost.Get<int[]>(TestHost.Get<object>(form, "displayView"), "values")), 8000);
-                };
                 TestHost.Answer = DialogResult.Yes;
                 try
                 {
@@ -35,7 +28,7 @@ namespace Galsavik.Tests
                     TestHost.Call(panel, "InitAdapter_NEU");
                     Assert.True(TestHost.Pump(() => TestHost.Get<ConfigState>(panel, "AdapterPort") == ConfigState.PortError && TestHost.Get<bool>(form, "portFinderRun") == false, 6000));
                     Assert.Equal(15, progress.Value);
-                    Assert.True(weightsArrive(new[] { 1, 2, 3, 4 }));
+                    Assert.True(SessionTests.WeightsArrive(form, scales, new[] { 1, 2, 3, 4 }));
 
                     ports.SelectedIndex = ports.Items.Add(SessionTests.Link);
                     TestHost.Call(panel, "InitAdapter_NEU");
@@ -45,7 +38,7 @@ namespace Galsavik.Tests
                     TestHost.Answer = DialogResult.OK;
                 }
                 Assert.True(TestHost.Pump(() => progress.Value == 100, 8000));
-                Assert.True(weightsArrive(new[] { 5, 6, 7, 8 }));
+                Assert.True(SessionTests.WeightsArrive(form, scales, new[] { 5, 6, 7, 8 }));
                 Label status = TestHost.Get<Label>(TestHost.Get<object>(form, "toolbar"), "statusLabel");
                 Assert.EndsWith(TestHost.Get<string>(form, "textMessage1") + " " + SessionTests.Link, status.Text);
                 scales.Kill();
