@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.IO.Ports;
+using System.Linq;
 using System.Windows.Forms;
 using App;
 using Xunit;
@@ -41,8 +44,30 @@ namespace Galsavik.Tests
                 Assert.True(SessionTests.WeightsArrive(form, scales, new[] { 5, 6, 7, 8 }));
                 Label status = TestHost.Get<Label>(TestHost.Get<object>(form, "toolbar"), "statusLabel");
                 Assert.EndsWith(TestHost.Get<string>(form, "textMessage1") + " " + SessionTests.Link, status.Text);
+
+                // The adapter goes away after the request: the exchange fails and lets go of the port.
+                TestHost.Answer = DialogResult.Yes;
+                TestHost.Call(panel, "InitAdapter_NEU");
+                TestHost.Answer = DialogResult.OK;
+                Assert.True(TestHost.Pump(() => progress.Value == 25, 5000));
+                string frames = string.Join("\n", Enumerable.Range(0, 6).Select(i => scales.StandardOutput.ReadLine()));
                 scales.Kill();
-                Assert.Equal("RX CFG?\nRX CH;3\nRX CH;3\nRX CH;3\nRX CFG?\n", scales.StandardOutput.ReadToEnd());
+                Assert.Equal("RX CFG?\nRX CH;3\nRX CH;3\nRX CH;3\nRX CFG?\nRX CFG?", frames);
+                Assert.True(TestHost.Pump(() => TestHost.Get<ConfigState>(panel, "AdapterPort") == ConfigState.Error, 3000));
+                Assert.Null(TestHost.Get<SerialPort>(panel, "IPC_SERIALPORT"));
+
+                // Once the adapter is back, the session takes it up and says so.
+                scales = Process.Start(scales.StartInfo);
+                try
+                {
+                    Assert.Equal("PORT " + SessionTests.Link, scales.StandardOutput.ReadLine());
+                    Assert.True(SessionTests.WeightsArrive(form, scales, new[] { 9, 9, 9, 9 }));
+                    Assert.EndsWith(TestHost.Get<string>(form, "textMessage1") + " " + SessionTests.Link, status.Text);
+                }
+                finally
+                {
+                    scales.Kill();
+                }
             });
         }
 

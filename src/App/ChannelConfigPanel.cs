@@ -258,8 +258,8 @@ namespace App
                     byte[] Sequenz = GetSequence(ChannelNumber);
                     await WriteConfig(3, Prefix, Sequenz);
 
-                    // Reached even when WriteConfig returns with Failed; an exception skips the
-                    // close and leaves the state at Error.
+                    // Reached even when WriteConfig returns with Failed; an exception skips this
+                    // close, so the catch closes the port and leaves the state at Error.
                     IPC_SERIALPORT.Close();
                     IPC_SERIALPORT.Dispose();
                     IPC_SERIALPORT = null;
@@ -268,6 +268,8 @@ namespace App
                 catch
                 {
                     AdapterPort = ConfigState.Error;
+                    IPC_SERIALPORT.Dispose();
+                    IPC_SERIALPORT = null;
                 }
             }
         }

@@ -98,6 +98,7 @@ namespace App
             if (reader != null)
                 await reader;
             ClosePort();
+            connected = false;
         }
 
         public void StartCalibration()
