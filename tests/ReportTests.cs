@@ -95,10 +95,21 @@ namespace Galsavik.Tests
                 tap(0, () => File.Exists(log));
                 Assert.Contains("<td>1800 kg</td>", File.ReadAllText(File.ReadAllLines(log)[0]));
                 File.Delete(File.ReadAllLines(log)[0]);
-                TestHost.Get<DisplayOptions>(form, "configData").layoutsFolder = "Missing";
+                DisplayOptions options = TestHost.Get<DisplayOptions>(form, "configData");
+                string layouts = options.layoutsFolder;
+                options.layoutsFolder = "Missing";
                 tap(0, () => File.ReadAllLines(log).Length == 2);
                 Assert.Contains("<td>WBA1</td>", File.ReadAllText(File.ReadAllLines(log)[1]));
                 tap(1, () => TestHost.Messages.Any(m => m.StartsWith("Die Layout-Datei fehlt:")));
+
+                // A viewer still holds the opened report: the stored and the generated one fail with a message.
+                using (new FileStream(File.ReadAllLines(log)[1], FileMode.Open, FileAccess.Read, FileShare.None))
+                {
+                    tap(0, () => TestHost.Messages.Contains("ERR open file from Database"));
+                    options.layoutsFolder = layouts;
+                    tap(2, () => TestHost.Messages.Any(m => m.StartsWith("Der Bericht kann nicht geöffnet werden:")));
+                }
+                Assert.Equal(2, File.ReadAllLines(log).Length);
             }
         }
     }

@@ -27,7 +27,14 @@ namespace App
                 return translator.GetText("report.error01", "Die Layout-Datei fehlt:") + " " + layoutFile;
             string[] texts = { record.Name, record.Text01, record.Text02, record.Text03, record.Text04, record.Text05, record.Text06, record.Text07, record.Text08, record.Text09, record.Text10 };
             string document = Regex.Replace(File.ReadAllText(layoutFile), @"\{(name|text(0[1-9]|10))\}", match => WebUtility.HtmlEncode(texts[match.Groups[2].Success ? int.Parse(match.Groups[2].Value) : 0] ?? ""));
-            File.WriteAllText(outputPath, document);
+            try
+            {
+                File.WriteAllText(outputPath, document);
+            }
+            catch (IOException)
+            {
+                return translator.GetText("report.error02", "Der Bericht kann nicht geöffnet werden:") + " " + outputPath;
+            }
             if (!hidden && !ExternalProcessLauncher.TryOpen(outputPath))
                 return translator.GetText("report.error02", "Der Bericht kann nicht geöffnet werden:") + " " + outputPath;
             return "";

@@ -222,7 +222,7 @@ namespace App
 				// Controls.Add appends the panel after the designer controls, which places it at
 				// the back of the z-order.
 				Controls.Add(zoomPanel);
-				zoomToolTip = new ToolTip();
+				zoomToolTip = new ToolTip(components);
 				// Delays are in milliseconds. The tip appears after 1 s, stays for 5 s, and
 				// reappears after 0.5 s when moving between controls. ShowAlways keeps it working
 				// while the form is inactive.
@@ -241,8 +241,8 @@ namespace App
 
 		protected override void Dispose(bool disposing)
 		{
-			// components holds what InitializeComponent registered. zoomToolTip, created with new
-			// ToolTip() and no container, is not part of it.
+			// components holds what InitializeComponent registered and zoomToolTip, which is
+			// created in that container.
 			if (disposing && components != null)
 			{
 				components.Dispose();
@@ -391,7 +391,7 @@ namespace App
 				zoomPanel.MouseHover += ZoomPanel_MouseEnter;
 				zoomPanel.MouseLeave += ZoomPanel_MouseLeave;
 				Controls.Add(zoomPanel);
-				zoomToolTip = new ToolTip();
+				zoomToolTip = new ToolTip(components);
 				zoomToolTip.AutoPopDelay = 5000;
 				zoomToolTip.Active = true;
 				zoomToolTip.InitialDelay = 1000;
@@ -547,7 +547,7 @@ namespace App
 				zoomPanel.MouseHover += ZoomPanel_MouseEnter;
 				zoomPanel.MouseLeave += ZoomPanel_MouseLeave;
 				Controls.Add(zoomPanel);
-				zoomToolTip = new ToolTip();
+				zoomToolTip = new ToolTip(components);
 				zoomToolTip.AutoPopDelay = 5000;
 				zoomToolTip.Active = true;
 				zoomToolTip.InitialDelay = 1000;
@@ -695,7 +695,7 @@ namespace App
 				zoomPanel.MouseHover += ZoomPanel_MouseEnter;
 				zoomPanel.MouseLeave += ZoomPanel_MouseLeave;
 				Controls.Add(zoomPanel);
-				zoomToolTip = new ToolTip();
+				zoomToolTip = new ToolTip(components);
 				zoomToolTip.AutoPopDelay = 5000;
 				zoomToolTip.Active = true;
 				zoomToolTip.InitialDelay = 1000;
@@ -839,9 +839,18 @@ namespace App
 				if (record.Content != null)
 				{
 					// WriteAllBytes replaces any file already at the temp path, so a report opened
-					// there earlier is overwritten.
-					File.WriteAllBytes(tempPath, record.Content);
-					if (!ExternalProcessLauncher.TryOpen(tempPath))
+					// there earlier is overwritten; while a viewer still holds that file, the write
+					// fails and the message below is shown.
+					bool written = true;
+					try
+					{
+						File.WriteAllBytes(tempPath, record.Content);
+					}
+					catch (IOException)
+					{
+						written = false;
+					}
+					if (!written || !ExternalProcessLauncher.TryOpen(tempPath))
 					{
 						// The cursor goes back to default before each message box so the dialog
 						// does not appear under a wait cursor. The reset at the end of the method
@@ -1055,7 +1064,7 @@ namespace App
 				zoomPanel.MouseHover += ZoomPanel_MouseEnter;
 				zoomPanel.MouseLeave += ZoomPanel_MouseLeave;
 				Controls.Add(zoomPanel);
-				zoomToolTip = new ToolTip();
+				zoomToolTip = new ToolTip(components);
 				zoomToolTip.AutoPopDelay = 5000;
 				zoomToolTip.Active = true;
 				zoomToolTip.InitialDelay = 1000;
