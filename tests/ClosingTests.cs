@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using App;
@@ -14,13 +15,33 @@ namespace Galsavik.Tests
         public void ClosingAsksToSaveNoKeepsTheWindowAndYesWritesTheSettings()
         {
             MainForm form = TestHost.StartMainForm();
+            DisplayOptions options = TestHost.Get<DisplayOptions>(form, "configData");
+            options.showAxes = true;
+            options.exitPassword = "1234";
+            string typed = "0000";
+            Timer password = new Timer { Interval = 50 };
+            password.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Text == "Passwort" && f.Visible).ToList())
+                {
+                    open.Controls.OfType<TextBox>().Single().Text = typed;
+                    open.DialogResult = DialogResult.OK;
+                }
+            };
+            password.Start();
             try
             {
+                int shown = TestHost.Messages.Count;
+                form.Close();
+                Assert.False(form.IsDisposed);
+                Assert.Equal(shown, TestHost.Messages.Count);
+                typed = "1234";
                 TestHost.Answer = DialogResult.No;
                 form.Close();
                 Assert.Equal("Sollen die Einstellungen gespeichert werden?", TestHost.Messages[TestHost.Messages.Count - 1]);
                 Assert.False(form.IsDisposed);
                 File.Delete(LayoutHelper.GetConfigFilePath());
+                options.showAxes = false;
                 TestHost.Answer = DialogResult.Yes;
                 form.Close();
                 Assert.True(File.Exists(LayoutHelper.GetConfigFilePath()));
@@ -28,6 +49,7 @@ namespace Galsavik.Tests
             finally
             {
                 TestHost.Answer = DialogResult.OK;
+                password.Dispose();
                 form.Dispose();
             }
         }
