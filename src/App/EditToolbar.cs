@@ -40,7 +40,8 @@ namespace App {
         private Panel pnlCancel;
         private PictureBox picIcon;
         /// <summary>
-        /// This tooltip is created directly rather than through the components container.
+        /// This tooltip is created directly rather than through the components container, and
+        /// Dispose releases it.
         /// </summary>
         private ToolTip toolTip = new ToolTip();
 
@@ -73,6 +74,7 @@ namespace App {
         protected override void Dispose(bool disposing) {
             if (disposing) {
                 if (components != null) { components.Dispose(); }
+                toolTip.Dispose();
             }
             base.Dispose(disposing);
         }

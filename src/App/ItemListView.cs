@@ -51,8 +51,8 @@ namespace App {
         }
 
         public int ScrollValue {
-            get { return scrollBar.Width; }
-            set { scrollBar.Width = value; }
+            get { return scrollBar.Value; }
+            set { scrollBar.Value = value; }
         }
 
         protected override void Dispose(bool disposing) {

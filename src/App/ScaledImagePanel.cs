@@ -24,7 +24,12 @@ namespace App {
         public ScaledImagePanel(DisplayOptions main) {
             InitializeComponent();
             options = main;
-            // These layout brushes replace the ones created by the field initializers.
+            // These layout brushes replace the ones created by the field initializers, which are
+            // released first.
+            selectionBrush.Dispose();
+            highlightBrush.Dispose();
+            markerBrush.Dispose();
+            inactiveBrush.Dispose();
             selectionBrush = options.activeLayout.selectionBrush;
             highlightBrush = options.activeLayout.highlightBrush;
             markerBrush = options.activeLayout.markerBrush;

@@ -88,7 +88,7 @@ namespace App {
                 zoomPanel.DoubleClick += new EventHandler(OnZoomIconClicked);
                 zoomPanel.MouseLeave += new EventHandler(OnZoomIconMouseLeave);
                 Controls.Add(zoomPanel);
-                toolTip = new ToolTip();
+                toolTip = new ToolTip(components);
                 // Times are in milliseconds: the tip appears after 1 s, stays for 5 s, and 0.5 s
                 // passes between tips when moving to another one.
                 toolTip.AutoPopDelay = 5000;
