@@ -30,14 +30,13 @@ namespace App
             try
             {
                 File.WriteAllText(outputPath, document);
+                if (hidden || ExternalProcessLauncher.TryOpen(outputPath))
+                    return "";
             }
             catch (IOException)
             {
-                return translator.GetText("report.error02", "Der Bericht kann nicht geöffnet werden:") + " " + outputPath;
             }
-            if (!hidden && !ExternalProcessLauncher.TryOpen(outputPath))
-                return translator.GetText("report.error02", "Der Bericht kann nicht geöffnet werden:") + " " + outputPath;
-            return "";
+            return translator.GetText("report.error02", "Der Bericht kann nicht geöffnet werden:") + " " + outputPath;
         }
     }
 }
