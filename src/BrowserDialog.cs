@@ -16,7 +16,7 @@ public sealed partial class BrowserDialog: Form {
 		// Runs before any control below is styled or collected.
 		InitializeComponent();
 		displayOptions = options;
-		titleLabel.BackColor = displayOptions.activeLayout.ash;
+		titleLabel.BackColor = displayOptions.activeLayout.DialogBackColor;
 		displayOptions.SetButtonState(closeButton, false);
 		cultureName = culture;
 		titleLabel.Text = title;

@@ -22,19 +22,19 @@ public sealed partial class ConfirmationDialog: Form {
 		bhj = owner;
 		displayOptions = options;
 		InitializeComponent();
-		// Each of the three buttons gets the same three calls, but optionButton takes its text
-		// from ash, not art.
-		cancelButton.BackColor = displayOptions.activeLayout.art;
-		cancelButton.FlatAppearance.BorderColor = displayOptions.activeLayout.aru;
-		cancelButton.FlatAppearance.MouseOverBackColor = displayOptions.activeLayout.aru;
-		confirmButton.BackColor = displayOptions.activeLayout.art;
-		confirmButton.FlatAppearance.BorderColor = displayOptions.activeLayout.aru;
-		confirmButton.FlatAppearance.MouseOverBackColor = displayOptions.activeLayout.aru;
+		// Each of the three buttons gets the same three calls, but optionButton takes its back
+		// colour from DialogBackColor, not DialogButtonColor.
+		cancelButton.BackColor = displayOptions.activeLayout.DialogButtonColor;
+		cancelButton.FlatAppearance.BorderColor = displayOptions.activeLayout.DialogButtonBorderColor;
+		cancelButton.FlatAppearance.MouseOverBackColor = displayOptions.activeLayout.DialogButtonBorderColor;
+		confirmButton.BackColor = displayOptions.activeLayout.DialogButtonColor;
+		confirmButton.FlatAppearance.BorderColor = displayOptions.activeLayout.DialogButtonBorderColor;
+		confirmButton.FlatAppearance.MouseOverBackColor = displayOptions.activeLayout.DialogButtonBorderColor;
 		// infoLabel only gets its text binding and is not added to the list below.
-		infoLabel.BackColor = displayOptions.activeLayout.ash;
-		optionButton.BackColor = displayOptions.activeLayout.ash;
-		optionButton.FlatAppearance.BorderColor = displayOptions.activeLayout.aru;
-		optionButton.FlatAppearance.MouseOverBackColor = displayOptions.activeLayout.aru;
+		infoLabel.BackColor = displayOptions.activeLayout.DialogBackColor;
+		optionButton.BackColor = displayOptions.activeLayout.DialogBackColor;
+		optionButton.FlatAppearance.BorderColor = displayOptions.activeLayout.DialogButtonBorderColor;
+		optionButton.FlatAppearance.MouseOverBackColor = displayOptions.activeLayout.DialogButtonBorderColor;
 		List<Control> b = new List<Control>();
 		b.Add(headerLabel);
 		b.Add(messageLabel);

@@ -49,7 +49,7 @@ public sealed partial class ImageViewerForm: Form {
 		// axes.
 		pictureBox.Location = new Point(ImageMargin, ImageMargin);
 		imagePanel.HorizontalScroll.Visible = true;
-		toolStrip.BackColor = displayOptions.activeLayout.ash;
+		toolStrip.BackColor = displayOptions.activeLayout.DialogBackColor;
 	}
 	public void AddZoomChanged(EventHandler handler) {
 		EventHandler current = zoomChanged;

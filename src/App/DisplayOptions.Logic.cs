@@ -22,7 +22,7 @@ namespace App
         /// </summary>
         private void awh()
         {
-            activeLayout = new f();
+            activeLayout = new ColorLayout();
             iconSave = ImageResources.save_inactive;
             iconZoomIn = ImageResources.zoom_in_active;
             iconZoomOut = ImageResources.zoom_out_active;

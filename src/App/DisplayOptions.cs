@@ -108,7 +108,7 @@ namespace App
         public System.Drawing.Bitmap iconCustomB;
         public System.Drawing.Bitmap iconCustomC;
         public System.Drawing.Bitmap[] customIcons;
-        public f activeLayout;
+        public ColorLayout activeLayout;
         /// <summary>
         /// Null until assigned.
         /// </summary>

@@ -5,7 +5,7 @@ namespace App
     /// <summary>
     /// Colour and brush layout of the program (DisplayOptions.activeLayout).
     /// </summary>
-    public sealed class f
+    public sealed class ColorLayout
     {
         public Color MenuBackColor = Color.FromArgb(0, 60, 100);
         public Color MenuBorderColor = Color.FromArgb(0, 60, 100);
@@ -27,7 +27,7 @@ namespace App
         /// <summary>
         /// Panel and label background of the dialogs.
         /// </summary>
-        public Color ash
+        public Color DialogBackColor
         {
             get { return ToolbarBackColor; }
         }
@@ -35,7 +35,7 @@ namespace App
         /// <summary>
         /// Dialog button colour.
         /// </summary>
-        public Color art
+        public Color DialogButtonColor
         {
             get { return ButtonBackColor; }
         }
@@ -43,7 +43,7 @@ namespace App
         /// <summary>
         /// Dialog button border and hover colour.
         /// </summary>
-        public Color aru
+        public Color DialogButtonBorderColor
         {
             get { return ButtonBorderColor; }
         }
