@@ -9,7 +9,7 @@ namespace App
         /// <summary>
         /// Loads a referenced assembly from the program folder.
         /// </summary>
-        private static Assembly aqd(object sender, ResolveEventArgs args)
+        private static Assembly ResolveAssembly(object sender, ResolveEventArgs args)
         {
             string path = LayoutHelper.GetProgramDirectory() + new AssemblyName(args.Name).Name + ".dll";
             return File.Exists(path) ? Assembly.LoadFrom(path) : null;
@@ -18,12 +18,12 @@ namespace App
         /// <summary>
         /// Resources are looked up in the executing assembly.
         /// </summary>
-        private static Assembly aqb(object sender, ResolveEventArgs args)
+        private static Assembly ResolveResource(object sender, ResolveEventArgs args)
         {
             return loadedAssembly;
         }
 
-        private static string aqc(Assembly assembly)
+        private static string GetAssemblyName(Assembly assembly)
         {
             return assembly.FullName;
         }

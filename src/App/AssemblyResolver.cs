@@ -21,17 +21,17 @@ namespace App
         {
             // Register the resolve event handlers in the current AppDomain.
             AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(
-                aqd);
+                ResolveAssembly);
             // Both handlers are registered before Assembly.Load below, so a dependency that load
             // cannot find can already be resolved by them.
             AppDomain.CurrentDomain.ResourceResolve += new ResolveEventHandler(
-            aqb);
+            ResolveResource);
 
             Assembly ExecAssembly = Assembly.GetExecutingAssembly();
             // The name to load is derived from the executing assembly.
-            string resourceName = aqc(ExecAssembly);
+            string assemblyName = GetAssemblyName(ExecAssembly);
             // Load the assembly by the determined name
-            loadedAssembly = Assembly.Load(resourceName);
+            loadedAssembly = Assembly.Load(assemblyName);
 
         }
 

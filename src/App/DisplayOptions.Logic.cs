@@ -20,7 +20,7 @@ namespace App
         /// <summary>
         /// Default layout and icons.
         /// </summary>
-        private void awh()
+        private void SetDefaults()
         {
             activeLayout = new ColorLayout();
             iconSave = ImageResources.save_inactive;

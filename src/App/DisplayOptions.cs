@@ -118,12 +118,12 @@ namespace App
         public byte flagC;
 
         /// <summary>
-        /// Field initializers above run before this body, so awh() sees those defaults and anything
-        /// it assigns overrides them.
+        /// Field initializers above run before this body, so SetDefaults() sees those defaults and
+        /// anything it assigns overrides them.
         /// </summary>
         public DisplayOptions()
         {
-            awh();
+            SetDefaults();
         }
     }
 }
