@@ -66,20 +66,20 @@ namespace App
             this.FormClosed += new FormClosedEventHandler(this.CalibrationForm_FormClosed);
         }
 
-        private Translator axd;
+        private Translator translator;
 
-        private MainForm awx;
+        private MainForm mainForm;
 
         private void Button1_Click(object sender, EventArgs e)
         {
             if (isBusy)
             {
-                awx.session.StopCalibration();
+                mainForm.session.StopCalibration();
             }
             else
             {
                 label4.Text = "";
-                awx.session.StartCalibration();
+                mainForm.session.StartCalibration();
             }
         }
 
@@ -90,44 +90,44 @@ namespace App
             label7.Text = text;
         }
 
-        private void ayl(object sender, EventArgs e)
+        private void Session_CalibrationStarted(object sender, EventArgs e)
         {
             ShowState("Kalibrierung läuft ...", true);
         }
 
-        private void aym(object sender, int step, int steps)
+        private void Session_CalibrationProgress(object sender, int step, int steps)
         {
             label4.Text = step + " von " + steps;
         }
 
-        private void ayh(object sender, EventArgs e)
+        private void Session_CalibrationSucceeded(object sender, EventArgs e)
         {
             ShowState(successMessage, false);
         }
 
-        private void ayg(object sender, EventArgs e)
+        private void Session_CalibrationFailed(object sender, EventArgs e)
         {
             ShowState(failedMessage, false);
         }
 
-        private void ayf(object sender, EventArgs e)
+        private void Session_CalibrationStopFailed(object sender, EventArgs e)
         {
             ShowState(stopFailedMessage, isBusy);
         }
 
-        private void aye(object sender, EventArgs e)
+        private void Session_CalibrationStartFailed(object sender, EventArgs e)
         {
             ShowState(startFailedMessage, false);
         }
 
         private void CalibrationForm_FormClosed(object sender, FormClosedEventArgs e)
         {
-            awx.session.CalibrationStarted -= new EventHandler(this.ayl);
-            awx.session.CalibrationProgress -= new SessionController.CalibrationProgressHandler(this.aym);
-            awx.session.CalibrationSucceeded -= new EventHandler(this.ayh);
-            awx.session.CalibrationFailed -= new EventHandler(this.ayg);
-            awx.session.CalibrationStopFailed -= new EventHandler(this.ayf);
-            awx.session.CalibrationStartFailed -= new EventHandler(this.aye);
+            mainForm.session.CalibrationStarted -= new EventHandler(this.Session_CalibrationStarted);
+            mainForm.session.CalibrationProgress -= new SessionController.CalibrationProgressHandler(this.Session_CalibrationProgress);
+            mainForm.session.CalibrationSucceeded -= new EventHandler(this.Session_CalibrationSucceeded);
+            mainForm.session.CalibrationFailed -= new EventHandler(this.Session_CalibrationFailed);
+            mainForm.session.CalibrationStopFailed -= new EventHandler(this.Session_CalibrationStopFailed);
+            mainForm.session.CalibrationStartFailed -= new EventHandler(this.Session_CalibrationStartFailed);
         }
     }
 }

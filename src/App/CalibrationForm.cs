@@ -48,24 +48,24 @@ namespace App
             this.stopFailedMessage = "Kalibriervorgang konnte nicht gestoppt werden!";
             this.startFailedMessage = "Kalibriervorgang konnte nicht gestartet werden!";
 
-            // Runs before axd and awx are assigned, so it cannot rely on them.
+            // Runs before translator and mainForm are assigned, so it cannot rely on them.
             this.InitializeComponent();
 
             // Parameter
-            this.axd = activeLanguage;
+            this.translator = activeLanguage;
             // Both parameters arrive by ref, but only their current values are stored; later
             // reassignment of the caller's variables does not reach this form.
-            this.awx = TerminalForm;
+            this.mainForm = TerminalForm;
 
             // Register message handler
-            awx.session.CalibrationStarted += new EventHandler(this.ayl);
+            mainForm.session.CalibrationStarted += new EventHandler(this.Session_CalibrationStarted);
             // Each subscription makes the publisher hold a reference to this form while it remains
             // attached.
-            awx.session.CalibrationProgress += new SessionController.CalibrationProgressHandler(this.aym);
-            awx.session.CalibrationSucceeded += new EventHandler(this.ayh);
-            awx.session.CalibrationFailed += new EventHandler(this.ayg);
-            awx.session.CalibrationStopFailed += new EventHandler(this.ayf);
-            awx.session.CalibrationStartFailed += new EventHandler(this.aye);
+            mainForm.session.CalibrationProgress += new SessionController.CalibrationProgressHandler(this.Session_CalibrationProgress);
+            mainForm.session.CalibrationSucceeded += new EventHandler(this.Session_CalibrationSucceeded);
+            mainForm.session.CalibrationFailed += new EventHandler(this.Session_CalibrationFailed);
+            mainForm.session.CalibrationStopFailed += new EventHandler(this.Session_CalibrationStopFailed);
+            mainForm.session.CalibrationStartFailed += new EventHandler(this.Session_CalibrationStartFailed);
 
         }
         protected override void
