@@ -72,7 +72,7 @@ namespace App
             this.Controls.Add(this.headerPanel);
         }
 
-        private Translator bhj;
+        private Translator translator;
 
         private void ConfirmButton_Click(object sender, EventArgs e)
         {

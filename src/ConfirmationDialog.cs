@@ -16,10 +16,10 @@ public sealed partial class ConfirmationDialog: Form {
 	private Panel spacerPanel;
 	private Button confirmButton;
 	private Button cancelButton;
-	public ConfirmationDialog(App.Translator owner, DisplayOptions options) {
+	public ConfirmationDialog(App.Translator translator, DisplayOptions options) {
 		// Assigned before InitializeComponent() runs, unlike the other dialogs, so both are already set if it
 		// reads them.
-		bhj = owner;
+		this.translator = translator;
 		displayOptions = options;
 		InitializeComponent();
 		// Each of the three buttons gets the same three calls, but optionButton takes its back

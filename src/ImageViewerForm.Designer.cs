@@ -63,7 +63,7 @@ namespace App
             this.Load += new EventHandler(this.ImageViewerForm_Load);
         }
 
-        private Translator beo;
+        private Translator translator;
 
         public event EventHandler ZoomChanged
         {

@@ -35,10 +35,10 @@ public sealed partial class ImageViewerForm: Form {
 	private Panel topPanel;
 	private Panel outerPanel;
 	private Panel bottomPanel;
-	public ImageViewerForm(App.Translator owner, string path, string text, DisplayOptions options) {
+	public ImageViewerForm(App.Translator translator, string path, string text, DisplayOptions options) {
 		InitializeComponent();
 		displayOptions = options;
-		beo = owner;
+		this.translator = translator;
 		sourcePath = path;
 		caption = text;
 		// A result below zero means the inner and left panels together exceed the outer one.

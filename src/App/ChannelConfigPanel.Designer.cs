@@ -125,7 +125,7 @@ namespace App
             this.Controls.Add(this.ComboBox_Dezimalstellen);
         }
 
-        private Translator BMPC;
+        private Translator translator;
 
         /// <summary>
         /// Lists the ports and selects the unit and decimals of the settings; raises no change.
@@ -165,11 +165,11 @@ namespace App
             ComboBox_NPort.SelectedIndex = 0;
         }
 
-        private void ApplyBMPCTheme(List<Control> controls)
+        private void ApplyTheme(List<Control> controls)
         {
             LayoutHelper.ApplyTheme(controls, 12f);
             foreach (Control control in controls)
-                BMPC.Translate(control, false);
+                translator.Translate(control, false);
         }
 
         private void SetButtons(bool enabled)

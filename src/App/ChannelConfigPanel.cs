@@ -106,7 +106,7 @@ namespace App
         private Label Label_Verbindung_Txt;
         private CheckBox CheckBox_Neustart;
 
-        public ChannelConfigPanel(Translator BMPContainer, MainForm mainForm, DisplayOptions itemPresentation)
+        public ChannelConfigPanel(Translator translator, MainForm mainForm, DisplayOptions itemPresentation)
         {
             this._itemPresentation = itemPresentation;
             // Set before InitializeComponent so that InitAdapter_NEU, which returns while this is
@@ -118,10 +118,10 @@ namespace App
             UpdateStyles();
 
             this.mainForm = mainForm;
-            this.BMPC = BMPContainer;
+            this.translator = translator;
 
             // Create the panels
-            FESK_MENUE_Panel1 = new HeaderPanel(_itemPresentation, BMPContainer);
+            FESK_MENUE_Panel1 = new HeaderPanel(_itemPresentation, translator);
             FESK_MENUE_Panel1.Hide();
             FESK_MENUE_Panel1.Dock = DockStyle.Fill;
             this.Controls.Add(FESK_MENUE_Panel1);
@@ -140,7 +140,7 @@ namespace App
             Label_FESKID.Font = LayoutHelper.CreateFont(16.0f, System.Drawing.FontStyle.Regular);
 
             var ctrl = new List<Control> { Label_Port, Label_Port_Txt, Label_Verbindung_Txt, Label_Portname, Label_Verbindungsstatus_Neu, Label_Verbindungsstatus, Label_Funkkanal, Label_Funkkanal_TXT, Label_Empfang, Label_Empfang_TXT, Label_FESK_ID, Label_FESK_ID_TXT, ComboBox_NetModus, ComboBox_Einheit, ComboBox_Dezimalstellen, ListView_NPort, Button_Search, ComboBox_NPort, ComboBox_FunkID, Button_Verbinden, Button_Trennen };
-            ApplyBMPCTheme(ctrl);
+            ApplyTheme(ctrl);
 
             Initializing = false;
         }

@@ -24,7 +24,7 @@ namespace App
             this.Controls.Add(this.scrollBar);
         }
 
-        private Translator hostPanel;
+        private Translator translator;
 
         public void Clear()
         {

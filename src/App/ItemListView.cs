@@ -28,11 +28,11 @@ namespace App {
         private Panel pnlItems;
 
         /// <summary>
-        /// The options and host panel are stored before InitializeComponent runs.
+        /// The options and translator are stored before InitializeComponent runs.
         /// </summary>
-        public ItemListView(Translator parent, DisplayOptions main) {
-            options = main;
-            hostPanel = parent;
+        public ItemListView(Translator translator, DisplayOptions options) {
+            this.options = options;
+            this.translator = translator;
             InitializeComponent();
         }
 

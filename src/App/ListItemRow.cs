@@ -61,7 +61,7 @@ namespace App {
             // This loop walks only the row's direct children. Controls nested inside the panels
             // are passed only as part of their parent.
             for (int i = 0; i < Controls.Count; i++) {
-                TL.Translate(Controls[i], false);
+                GlobalTranslator.Translate(Controls[i], false);
             }
         }
 

@@ -28,7 +28,7 @@ namespace App
             this.Controls.Add(this.mainPanel);
         }
 
-        private Translator messageHandler;
+        private Translator translator;
 
         private ReportDatabase database;
 
@@ -66,12 +66,12 @@ namespace App
 
         public void ApplySettings()
         {
-            caption01 = messageHandler.GetText("archiveView.caption01", "Berichte");
+            caption01 = translator.GetText("archiveView.caption01", "Berichte");
             titleLabel.Text = caption01;
             if (database == null)
             {
                 database = new ReportDatabase();
-                listView = new ItemListView(messageHandler, displayOptions);
+                listView = new ItemListView(translator, displayOptions);
                 listView.Dock = DockStyle.Fill;
                 listView.ItemTapped += (sender, e) => OpenReport(sender);
                 listPanel.Controls.Add(listView);

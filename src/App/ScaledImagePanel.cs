@@ -21,9 +21,9 @@ namespace App {
         private DisplayOptions options;
         private System.ComponentModel.IContainer components;
 
-        public ScaledImagePanel(DisplayOptions main) {
+        public ScaledImagePanel(DisplayOptions options) {
             InitializeComponent();
-            options = main;
+            this.options = options;
             // These layout brushes replace the ones created by the field initializers, which are
             // released first.
             selectionBrush.Dispose();

@@ -17,7 +17,7 @@ namespace App
 
         public Translator(string fileName, bool ignoreCase, bool required)
         {
-            TL.Current = this;
+            GlobalTranslator.Current = this;
             Language = "de-de";
             texts = new Dictionary<string, XmlElement>(ignoreCase ? StringComparer.OrdinalIgnoreCase : StringComparer.Ordinal);
             if (!File.Exists(fileName))
@@ -64,7 +64,7 @@ namespace App
     /// <summary>
     /// Static access to the translator that the main window created.
     /// </summary>
-    public static class TL
+    public static class GlobalTranslator
     {
         internal static Translator Current;
 

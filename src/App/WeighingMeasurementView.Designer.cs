@@ -49,7 +49,7 @@ namespace App
             this.Controls.Add(this.mainPanel);
         }
 
-        private Translator messageHandler;
+        private Translator translator;
 
         private void ZoomPanel_Click(object sender, EventArgs e)
         {
@@ -175,9 +175,9 @@ namespace App
             for (int i = 0; i < texts.Length; i++)
             {
                 FieldInfo field = GetType().GetField("caption" + (i + 1).ToString("00"), BindingFlags.Instance | BindingFlags.NonPublic);
-                field.SetValue(this, messageHandler.GetText("measurement." + field.Name, texts[i]));
+                field.SetValue(this, translator.GetText("measurement." + field.Name, texts[i]));
             }
-            zoomToolTipText = WeightDisplayView.SetTitle(titleLabel, zoomPanel, messageHandler, "measurement", weighingMode ? caption02 : caption01);
+            zoomToolTipText = WeightDisplayView.SetTitle(titleLabel, zoomPanel, translator, "measurement", weighingMode ? caption02 : caption01);
             toolbars[0].SetCaptions(caption03, caption05, caption06, caption07);
             toolbars[1].SetCaptions(caption04, caption05, caption06, caption07);
             weightDisplay.Caption = caption08;

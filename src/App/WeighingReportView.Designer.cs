@@ -91,7 +91,7 @@ namespace App
             return display;
         }
 
-        private Translator messageHandler;
+        private Translator translator;
 
         private void ZoomPanel_Click(object sender, EventArgs e)
         {
@@ -211,20 +211,20 @@ namespace App
             unitFactorText = displayOptions.unitFactor;
             unitFactor = float.Parse(unitFactorText, CultureInfo.InvariantCulture);
             decimals = displayOptions.decimals;
-            caption01 = messageHandler.GetText("reportView.caption01", "IXVIVAN Prüfergebnis");
-            caption02 = messageHandler.GetText("reportView.caption02", "FIN");
-            caption03 = messageHandler.GetText("reportView.caption03", "Kommentar");
-            caption04 = messageHandler.GetText("reportView.caption04", "Vorne links");
-            caption05 = messageHandler.GetText("reportView.caption05", "Vorne rechts");
-            caption06 = messageHandler.GetText("reportView.caption06", "Hinten links");
-            caption07 = messageHandler.GetText("reportView.caption07", "Hinten rechts");
-            caption08 = messageHandler.GetText("reportView.caption08", "Gesamt");
-            caption09 = messageHandler.GetText("reportView.caption09", "Vorderachse");
-            caption10 = messageHandler.GetText("reportView.caption10", "Hinterachse");
-            caption11 = messageHandler.GetText("reportView.caption11", "Übernehmen");
-            caption12 = messageHandler.GetText("reportView.caption12", "Neu");
-            caption13 = messageHandler.GetText("reportView.caption13", "Datei geschrieben:");
-            zoomToolTipText = messageHandler.GetText("reportView.zoom", "Zoom");
+            caption01 = translator.GetText("reportView.caption01", "IXVIVAN Prüfergebnis");
+            caption02 = translator.GetText("reportView.caption02", "FIN");
+            caption03 = translator.GetText("reportView.caption03", "Kommentar");
+            caption04 = translator.GetText("reportView.caption04", "Vorne links");
+            caption05 = translator.GetText("reportView.caption05", "Vorne rechts");
+            caption06 = translator.GetText("reportView.caption06", "Hinten links");
+            caption07 = translator.GetText("reportView.caption07", "Hinten rechts");
+            caption08 = translator.GetText("reportView.caption08", "Gesamt");
+            caption09 = translator.GetText("reportView.caption09", "Vorderachse");
+            caption10 = translator.GetText("reportView.caption10", "Hinterachse");
+            caption11 = translator.GetText("reportView.caption11", "Übernehmen");
+            caption12 = translator.GetText("reportView.caption12", "Neu");
+            caption13 = translator.GetText("reportView.caption13", "Datei geschrieben:");
+            zoomToolTipText = translator.GetText("reportView.zoom", "Zoom");
             titleLabel.Text = caption01;
             vinLabel.Text = caption02;
             commentLabel.Text = caption03;

@@ -45,7 +45,7 @@ namespace App
             this.Controls.Add(this.mainPanel);
         }
 
-        private Translator messageHandler;
+        private Translator translator;
 
         private void ZoomPanel_Click(object sender, EventArgs e)
         {
@@ -75,8 +75,8 @@ namespace App
             unitFactorText = displayOptions.unitFactor;
             unitFactor = float.Parse(unitFactorText, CultureInfo.InvariantCulture);
             decimals = displayOptions.decimals;
-            zoomToolTipText = SetTitle(titleLabel, zoomPanel, messageHandler, "live", "Live-Anzeige");
-            SetCaptions(Displays(), messageHandler, "live", "Anteil vorne", "Anteil hinten");
+            zoomToolTipText = SetTitle(titleLabel, zoomPanel, translator, "live", "Live-Anzeige");
+            SetCaptions(Displays(), translator, "live", "Anteil vorne", "Anteil hinten");
             if (values != null)
                 ShowValues();
         }

@@ -6,7 +6,7 @@ namespace App
 {
     public sealed partial class WeightEntryPanel
     {
-        private Translator hostPanel;
+        private Translator translator;
         private int grossWeight;
         private int tareWeight;
         private int unitSlot;
@@ -164,14 +164,14 @@ namespace App
         /// </summary>
         public void ApplySettings()
         {
-            headerText = hostPanel.GetText("entryPanel.headerText", "Gewichtserfassung");
-            weightText = hostPanel.GetText("entryPanel.weightText", "Gewicht");
-            tareText = hostPanel.GetText("entryPanel.tareText", "Tara");
-            netText = hostPanel.GetText("entryPanel.netText", "Netto");
-            grossText = hostPanel.GetText("entryPanel.grossText", "Brutto");
-            unitText = hostPanel.GetText("entryPanel.unitText", "Einheit");
-            statusText = hostPanel.GetText("entryPanel.statusText", "Status");
-            infoText = hostPanel.GetText("entryPanel.infoText", "Anzeige zoomen");
+            headerText = translator.GetText("entryPanel.headerText", "Gewichtserfassung");
+            weightText = translator.GetText("entryPanel.weightText", "Gewicht");
+            tareText = translator.GetText("entryPanel.tareText", "Tara");
+            netText = translator.GetText("entryPanel.netText", "Netto");
+            grossText = translator.GetText("entryPanel.grossText", "Brutto");
+            unitText = translator.GetText("entryPanel.unitText", "Einheit");
+            statusText = translator.GetText("entryPanel.statusText", "Status");
+            infoText = translator.GetText("entryPanel.infoText", "Anzeige zoomen");
             lblTitle.Text = headerText;
             weightDisplay.Caption = weightText;
             tareDisplay.Caption = tareText;

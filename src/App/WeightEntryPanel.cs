@@ -64,11 +64,11 @@ namespace App {
         private Button btnOk;
         private Button btnCancel;
 
-        public WeightEntryPanel(Translator parent, MainForm device, DisplayOptions main) {
+        public WeightEntryPanel(Translator translator, MainForm mainForm, DisplayOptions options) {
             InitializeComponent();
-            mainForm = device;
-            hostPanel = parent;
-            options = main;
+            this.mainForm = mainForm;
+            this.translator = translator;
+            this.options = options;
             // zoomPanel and toolTip are created only when enableFlag21 is set. Otherwise both stay
             // null, so any code that touches them must check first.
             if (options.enableFlag21) {

@@ -53,7 +53,7 @@ namespace App
             this.Controls.Add(this.mainPanel);
         }
 
-        private Translator messageHandler;
+        private Translator translator;
 
         private void ZoomPanel_Click(object sender, EventArgs e)
         {
@@ -83,8 +83,8 @@ namespace App
             unitFactorText = displayOptions.unitFactor;
             unitFactor = float.Parse(unitFactorText, CultureInfo.InvariantCulture);
             decimals = displayOptions.decimals;
-            zoomToolTipText = WeightDisplayView.SetTitle(titleLabel, zoomPanel, messageHandler, "focus", "Schwerpunkt");
-            WeightDisplayView.SetCaptions(Displays(), messageHandler, "focus", "Radstand", "Spurweite", "Abstand Vorderachse", "Abstand links");
+            zoomToolTipText = WeightDisplayView.SetTitle(titleLabel, zoomPanel, translator, "focus", "Schwerpunkt");
+            WeightDisplayView.SetCaptions(Displays(), translator, "focus", "Radstand", "Spurweite", "Abstand Vorderachse", "Abstand links");
             if (imagePanel == null)
             {
                 imagePanel = new ScaledImagePanel(displayOptions);

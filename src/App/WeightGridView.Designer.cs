@@ -37,7 +37,7 @@ namespace App
             this.Controls.Add(this.mainPanel);
         }
 
-        private Translator messageHandler;
+        private Translator translator;
 
         private void ZoomPanel_Click(object sender, EventArgs e)
         {
@@ -86,15 +86,15 @@ namespace App
             unitFactorText = displayOptions.unitFactor;
             unitFactor = float.Parse(unitFactorText, CultureInfo.InvariantCulture);
             decimals = displayOptions.decimals;
-            zoomToolTipText = WeightDisplayView.SetTitle(titleLabel, zoomPanel, messageHandler, "axle", "Achslasten");
-            caption01 = messageHandler.GetText("axle.caption01", "Achse");
-            caption02 = messageHandler.GetText("axle.caption02", "links");
-            caption03 = messageHandler.GetText("axle.caption03", "rechts");
-            caption04 = messageHandler.GetText("axle.caption04", "Seite");
-            caption05 = messageHandler.GetText("axle.caption05", "Gesamt");
-            caption06 = messageHandler.GetText("axle.caption06", "Status");
-            caption07 = messageHandler.GetText("axle.caption07", "Bereit");
-            caption08 = messageHandler.GetText("axle.caption08", "Warte auf Gewichte");
+            zoomToolTipText = WeightDisplayView.SetTitle(titleLabel, zoomPanel, translator, "axle", "Achslasten");
+            caption01 = translator.GetText("axle.caption01", "Achse");
+            caption02 = translator.GetText("axle.caption02", "links");
+            caption03 = translator.GetText("axle.caption03", "rechts");
+            caption04 = translator.GetText("axle.caption04", "Seite");
+            caption05 = translator.GetText("axle.caption05", "Gesamt");
+            caption06 = translator.GetText("axle.caption06", "Status");
+            caption07 = translator.GetText("axle.caption07", "Bereit");
+            caption08 = translator.GetText("axle.caption08", "Warte auf Gewichte");
             sideCount = 2;
             if (!layoutCreated)
                 CreateLayout(displayOptions.columnCount > 0 ? displayOptions.columnCount : 2);

@@ -148,7 +148,7 @@ namespace App
 
 		public event EventHandler Changed;
 
-		public WeighingReportView(Translator localmessagehandler, MainForm config, DisplayOptions deviceparams)
+		public WeighingReportView(Translator translator, MainForm mainForm, DisplayOptions deviceparams)
 		{
 			// 33 entries: the ten digits first, then the uppercase letters without I, O and Q.
 			allowedCharacters = new string[33]
@@ -187,8 +187,8 @@ namespace App
 			caption14 = "";
 			zoomToolTipText = "";
 			InitializeComponent();
-			mainForm = config;
-			messageHandler = localmessagehandler;
+			this.mainForm = mainForm;
+			this.translator = translator;
 			displayOptions = deviceparams;
 			// These styles make the control do all its painting in WM_PAINT through a back buffer,
 			// and ResizeRedraw repaints the whole surface on every resize. UpdateStyles is needed
@@ -364,11 +364,11 @@ namespace App
 
 		private Panel footerPanel;
 
-		public WeightDisplayView(Translator localmessagehandler, MainForm config, DisplayOptions deviceparams)
+		public WeightDisplayView(Translator translator, MainForm mainForm, DisplayOptions deviceparams)
 		{
 			InitializeComponent();
-			mainForm = config;
-			messageHandler = localmessagehandler;
+			this.mainForm = mainForm;
+			this.translator = translator;
 			displayOptions = deviceparams;
 			SetStyle(ControlStyles.OptimizedDoubleBuffer, value: true);
 			SetStyle(ControlStyles.AllPaintingInWmPaint, value: true);
@@ -520,11 +520,11 @@ namespace App
 
 		private Panel contentPanel;
 
-		public WeightEntryView(Translator localmessagehandler, MainForm config, DisplayOptions deviceparams)
+		public WeightEntryView(Translator translator, MainForm mainForm, DisplayOptions deviceparams)
 		{
 			InitializeComponent();
-			mainForm = config;
-			messageHandler = localmessagehandler;
+			this.mainForm = mainForm;
+			this.translator = translator;
 			displayOptions = deviceparams;
 			SetStyle(ControlStyles.OptimizedDoubleBuffer, value: true);
 			SetStyle(ControlStyles.AllPaintingInWmPaint, value: true);
@@ -668,11 +668,11 @@ namespace App
 
 		private Panel contentPanel;
 
-		public WeightGridView(Translator localmessagehandler, MainForm config, DisplayOptions deviceparams)
+		public WeightGridView(Translator translator, MainForm mainForm, DisplayOptions deviceparams)
 		{
 			InitializeComponent();
-			mainForm = config;
-			messageHandler = localmessagehandler;
+			this.mainForm = mainForm;
+			this.translator = translator;
 			displayOptions = deviceparams;
 			SetStyle(ControlStyles.OptimizedDoubleBuffer, value: true);
 			SetStyle(ControlStyles.AllPaintingInWmPaint, value: true);
@@ -795,12 +795,12 @@ namespace App
 
 		private Panel listPanel;
 
-		public ReportArchiveView(Translator localmessagehandler, MainForm config, DisplayOptions deviceparams)
+		public ReportArchiveView(Translator translator, MainForm mainForm, DisplayOptions deviceparams)
 		{
 			InitializeComponent();
 			displayOptions = deviceparams;
-			mainForm = config;
-			messageHandler = localmessagehandler;
+			this.mainForm = mainForm;
+			this.translator = translator;
 			SetStyle(ControlStyles.OptimizedDoubleBuffer, value: true);
 			SetStyle(ControlStyles.AllPaintingInWmPaint, value: true);
 			SetStyle(ControlStyles.UserPaint, value: true);
@@ -826,7 +826,7 @@ namespace App
 			await CursorDelayHelper.SetCursorAsync(this, Cursors.WaitCursor, 500);
 			ListItemRow row = (ListItemRow)item;
 			LanguageSettings settings = new LanguageSettings();
-			settings.PreferedLangauge = messageHandler.Language;
+			settings.PreferedLangauge = translator.Language;
 			ReportRecord record = default(ReportRecord);
 			// TryGetRecord fills the caller's struct through ref. When it returns false, nothing
 			// is opened and only the cursor is reset at the end.
@@ -872,7 +872,7 @@ namespace App
 						record.Index.ToString(),
 						".xml"
 					});
-					string error = settings.CreateReport(layoutPath, record, messageHandler, displayOptions, tempPath, null, false);
+					string error = settings.CreateReport(layoutPath, record, translator, displayOptions, tempPath, null, false);
 					await CursorDelayHelper.SetCursorAsync(this, Cursors.Default, 0);
 					// CreateReport counts as successful when it returns an empty or
 					// whitespace-only string. Any other text is shown as the error, and nothing is
@@ -1026,7 +1026,7 @@ namespace App
 
 		private Panel contentPanel;
 
-		public WeighingMeasurementView(Translator localmessagehandler, MainForm config, bool isweighing, DisplayOptions deviceparams)
+		public WeighingMeasurementView(Translator translator, MainForm mainForm, bool isweighing, DisplayOptions deviceparams)
 		{
 			// Both three-element buffers are allocated before InitializeComponent, so they are
 			// non-null for the whole of initialization.
@@ -1034,8 +1034,8 @@ namespace App
 			previousValues = new int[3];
 			InitializeComponent();
 			displayOptions = deviceparams;
-			mainForm = config;
-			messageHandler = localmessagehandler;
+			this.mainForm = mainForm;
+			this.translator = translator;
 			isWeighing = isweighing;
 			// weighingMode is only ever set to true here. With isweighing false it keeps its
 			// default of false.
