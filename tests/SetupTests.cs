@@ -29,7 +29,7 @@ namespace Galsavik.Tests
                 {
                     ports.SelectedIndex = ports.Items.Add("/dev/ttyUSB-missing");
                     TestHost.Call(panel, "InitAdapter_NEU");
-                    Assert.True(TestHost.Pump(() => TestHost.Get<ConfigState>(panel, "AdapterPort") == ConfigState.PortError && TestHost.Get<bool>(form, "portFinderRun") == false, 6000));
+                    Assert.True(TestHost.Pump(() => TestHost.Get<ConfigState>(panel, "AdapterState") == ConfigState.PortError && TestHost.Get<bool>(form, "portFinderRun") == false, 6000));
                     Assert.Equal(15, progress.Value);
                     Assert.True(SessionTests.WeightsArrive(form, scales, new[] { 1, 2, 3, 4 }));
 
@@ -53,7 +53,7 @@ namespace Galsavik.Tests
                 string frames = string.Join("\n", Enumerable.Range(0, 6).Select(i => scales.StandardOutput.ReadLine()));
                 scales.Kill();
                 Assert.Equal("RX CFG?\nRX CH;3\nRX CH;3\nRX CH;3\nRX CFG?\nRX CFG?", frames);
-                Assert.True(TestHost.Pump(() => TestHost.Get<ConfigState>(panel, "AdapterPort") == ConfigState.Error, 3000));
+                Assert.True(TestHost.Pump(() => TestHost.Get<ConfigState>(panel, "AdapterState") == ConfigState.Error, 3000));
                 Assert.Null(TestHost.Get<SerialPort>(panel, "IPC_SERIALPORT"));
 
                 // Once the adapter is back, the session takes it up and says so.

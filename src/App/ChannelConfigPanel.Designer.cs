@@ -227,7 +227,7 @@ namespace App
                     received.Length = 0;
                     byte[] prefix = GetPrefix();
                     serial.Write(prefix, 0, prefix.Length);
-                    await Task.Delay((int)delayms);
+                    await Task.Delay(delayms);
                     if (ReadAnswer(serial))
                     {
                         port.Channel = FUNKID;
@@ -264,10 +264,10 @@ namespace App
 
         private readonly StringBuilder received = new StringBuilder();
 
-        private void OnNum_PortComing(object sender, SerialDataReceivedEventArgs e)
+        private void IPC_SERIALPORT_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
             if (ReadAnswer((SerialPort)sender))
-                AdapterPort = ConfigState.Configured;
+                AdapterState = ConfigState.Configured;
         }
 
         /// <summary>

@@ -23,13 +23,13 @@ namespace App
         ChannelListPanel FESK_MENUE_Panel3;
         bool Initializing;
         MainForm mainForm;
-        ConfigState AdapterPort;
+        ConfigState AdapterState;
         SerialPort IPC_SERIALPORT;
         DisplayOptions _itemPresentation;
 
         System.Windows.Forms.Timer rendertimer;
         int totalmillis;
-        const double delayms = 250;
+        const int delayms = 250;
         string lastPortName;
         int portIndex;
         int channelIndex;
@@ -159,7 +159,7 @@ namespace App
 
             string portname = ComboBox_NPort.Items[ComboBox_NPort.SelectedIndex].ToString();
             // The channel is the list index itself, so the first entry after index 0 is channel 1.
-            int channel = Convert.ToInt32(ComboBox_FunkID.SelectedIndex); // startet mit 1
+            int channel = ComboBox_FunkID.SelectedIndex; // startet mit 1
 
             // Confirmation for Port & Channel
             if (MessageBox.Show(TimeSetConfirm.Replace("{PortName}", portname).Replace("{Channel}", channel.ToString()).Replace("{nl}", Environment.NewLine), TimeSetConfirmTitle, MessageBoxButtons.YesNo) == DialogResult.No)
@@ -181,7 +181,7 @@ namespace App
             // Only Configured raises the event, whose handler opens the session on the port;
             // PortError, Failed and Error leave the progress bar where it stopped and give the
             // session its port back.
-            if (AdapterPort == ConfigState.Configured)
+            if (AdapterState == ConfigState.Configured)
             {
                 SetProgress(Init_Finished, 100);
 
@@ -195,7 +195,7 @@ namespace App
                 await mainForm.SetPortFinderRun(false);
 
             // Wait 10 Seconds
-            await Task.Delay(Convert.ToInt32(10.0 * 1000.0));
+            await Task.Delay(10000);
             SetButtons(true);
         }
 
@@ -228,9 +228,9 @@ namespace App
                     // -1 is SerialPort.InfiniteTimeout; answers are taken from the DataReceived
                     // handler, not from blocking reads.
                     IPC_SERIALPORT.ReadTimeout = -1;
-                    // WriteConfig reads any change of AdapterPort away from RequestSent as the
+                    // WriteConfig reads any change of AdapterState away from RequestSent as the
                     // adapter's answer.
-                    IPC_SERIALPORT.DataReceived += new SerialDataReceivedEventHandler(this.OnNum_PortComing);
+                    IPC_SERIALPORT.DataReceived += new SerialDataReceivedEventHandler(this.IPC_SERIALPORT_DataReceived);
                     IPC_SERIALPORT.PortName = PortName;
                     IPC_SERIALPORT.Open();
                     await Task.Delay(500);
@@ -244,7 +244,7 @@ namespace App
                     SetProgress(Init_ConnectTry, 15);
                     await Task.Delay(10);
                     // If the timeout runs out, the state stays PortError and nothing is written.
-                    AdapterPort = ConfigState.PortError;
+                    AdapterState = ConfigState.PortError;
                 }
             }
 
@@ -267,7 +267,7 @@ namespace App
                 }
                 catch
                 {
-                    AdapterPort = ConfigState.Error;
+                    AdapterState = ConfigState.Error;
                     IPC_SERIALPORT.Dispose();
                     IPC_SERIALPORT = null;
                 }
@@ -278,25 +278,25 @@ namespace App
         /// Sends Prefix and waits 500 ms for an answer, sends Sequenz Retrys times 500 ms apart,
         /// then sends Prefix again as a check. With 3 retries progress goes 25, 35, 45, 55, 65,
         /// then 75 or 85, over about 2.5 seconds. After each wait an answer waiting on the port
-        /// is handed to OnNum_PortComing, as no DataReceived comes under Mono.
+        /// is handed to IPC_SERIALPORT_DataReceived, as no DataReceived comes under Mono.
         /// </summary>
         async Task WriteConfig(int Retrys, byte[] Prefix, byte[] Sequenz)
         {
             SetProgress(Init_SendCfg, 25);
             // Set before writing so an answer that arrives during the write is not overwritten
             // afterwards.
-            AdapterPort = ConfigState.RequestSent; // we sent a upload command
+            AdapterState = ConfigState.RequestSent; // we sent a upload command
             IPC_SERIALPORT.Write(Prefix, 0, Prefix.Length);
 
             // 500 ms delay....
             await Task.Delay(500);
-            OnNum_PortComing(IPC_SERIALPORT, null);
+            IPC_SERIALPORT_DataReceived(IPC_SERIALPORT, null);
 
             // No answer within 500 ms means the adapter is taken as absent and Sequenz is never
             // sent.
-            if (AdapterPort == ConfigState.RequestSent) // not changed by incomming packages? 
+            if (AdapterState == ConfigState.RequestSent) // not changed by incomming packages? 
             {
-                AdapterPort = ConfigState.Failed;
+                AdapterState = ConfigState.Failed;
                 return;
             }
 
@@ -307,26 +307,26 @@ namespace App
 
                 // 500 ms delay....
                 await Task.Delay(500);
-                OnNum_PortComing(IPC_SERIALPORT, null);
+                IPC_SERIALPORT_DataReceived(IPC_SERIALPORT, null);
             }
 
             SetProgress(Init_FeedbackRetry, 65);
             // Reset again so that only an answer to this second Prefix counts.
-            AdapterPort = ConfigState.RequestSent;
+            AdapterState = ConfigState.RequestSent;
             IPC_SERIALPORT.Write(Prefix, 0, Prefix.Length);
             await Task.Delay(500);
-            OnNum_PortComing(IPC_SERIALPORT, null);
+            IPC_SERIALPORT_DataReceived(IPC_SERIALPORT, null);
 
-            if (AdapterPort == ConfigState.RequestSent) // not changed by incomming packages? 
+            if (AdapterState == ConfigState.RequestSent) // not changed by incomming packages? 
             {
                 SetProgress(Init_FeedbackFail, 75);
-                AdapterPort = ConfigState.Failed; // abort configuration
+                AdapterState = ConfigState.Failed; // abort configuration
                 return;
             }
 
             // Configured is reached only when both Prefix requests were answered.
             SetProgress(Init_Finished, 85);
-            AdapterPort = ConfigState.Configured;
+            AdapterState = ConfigState.Configured;
         }
 
         public bool RestartRequired { get; private set; }
