@@ -14,7 +14,7 @@ namespace Galsavik.Tests
         {
             SessionTests.Run((form, scales) =>
             {
-                TestHost.Call(form, "DoDeferredActionThree");
+                TestHost.Call(form, "DoDeferredCalibration");
                 CalibrationForm dialog = TestHost.Get<CalibrationForm>(form, "calibrationForm");
                 Button button = TestHost.Get<Button>(dialog, "button1");
                 Label text = TestHost.Get<Label>(dialog, "label7");

@@ -259,23 +259,23 @@ namespace App
         {
             switch (command)
             {
-                case "taskmanager": DeferredActionOne(); break;
-                case "networks": DeferredActionTwo(); break;
-                case "calibrate": DeferredActionThree(); break;
+                case "taskmanager": TaskManagerDeferred(); break;
+                case "networks": NetworkListDeferred(); break;
+                case "calibrate": CalibrationDeferred(); break;
             }
         }
 
-        private void DoDeferredActionOne()
+        private void DoDeferredTaskManager()
         {
             StartTaskManager();
         }
 
-        private void DoDeferredActionTwo()
+        private void DoDeferredNetworkList()
         {
             StartNetworkList();
         }
 
-        private void DoDeferredActionThree()
+        private void DoDeferredCalibration()
         {
             if (calibrationForm == null || calibrationForm.IsDisposed)
             {

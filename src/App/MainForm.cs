@@ -475,22 +475,22 @@ namespace App
             checkExitTimer.Start();
         }
 
-        private async void DeferredActionOne()
+        private async void TaskManagerDeferred()
         {
             await Task.Delay(1);
-            Invoke(new Action(DoDeferredActionOne));
+            Invoke(new Action(DoDeferredTaskManager));
         }
 
-        private async void DeferredActionTwo()
+        private async void NetworkListDeferred()
         {
             await Task.Delay(1);
-            Invoke(new Action(DoDeferredActionTwo));
+            Invoke(new Action(DoDeferredNetworkList));
         }
 
-        private async void DeferredActionThree()
+        private async void CalibrationDeferred()
         {
             await Task.Delay(1);
-            Invoke(new Action(DoDeferredActionThree));
+            Invoke(new Action(DoDeferredCalibration));
         }
 
         private async void MainForm_FormClosing(object sender, FormClosingEventArgs e)
