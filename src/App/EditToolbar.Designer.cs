@@ -18,9 +18,9 @@ namespace App
             this.pnlEdit = new Panel();
             this.pnlConfirm = new Panel();
             this.pnlCancel = new Panel();
-            this.firstDisplay = new WeightDisplay(1, Globals2.Blau100, Globals2.Blau100, Color.White);
-            this.secondDisplay = new WeightDisplay(2, Globals2.Blau100, Globals2.Blau100, Color.White);
-            this.thirdDisplay = new WeightDisplay(3, Globals2.Blau100, Globals2.Blau100, Color.White);
+            this.firstDisplay = new WeightDisplay(1, DisplayColors.Blau100, DisplayColors.Blau100, Color.White);
+            this.secondDisplay = new WeightDisplay(2, DisplayColors.Blau100, DisplayColors.Blau100, Color.White);
+            this.thirdDisplay = new WeightDisplay(3, DisplayColors.Blau100, DisplayColors.Blau100, Color.White);
             this.pnlHeader.Dock = DockStyle.Top;
             this.pnlHeader.Height = 24;
             this.pnlHeader.Paint += new PaintEventHandler(this.PnlHeader_Paint);

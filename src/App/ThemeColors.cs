@@ -15,7 +15,7 @@ namespace App
     /// <summary>
     /// Colour constants of the weight displays.
     /// </summary>
-    public static class Globals2
+    public static class DisplayColors
     {
         public static readonly Color Blau100 = Color.FromArgb(0, 124, 176);
         public static readonly Color COL_GREY5 = Color.FromArgb(242, 242, 242);

@@ -15,7 +15,7 @@ namespace App
             this.titleLabel = new Label();
             this.contentPanel = new Panel();
             this.statusPanel = new Panel();
-            this.weightDisplay = new WeightDisplay(0, Globals2.Blau100, Globals2.Blau100, Color.White);
+            this.weightDisplay = new WeightDisplay(0, DisplayColors.Blau100, DisplayColors.Blau100, Color.White);
             this.statusBadge1 = new StatusBadge(true, Program.Theme.InputColor, Program.Theme.SelectedColor);
             this.statusBadge2 = new StatusBadge(true, Program.Theme.InputColor, Program.Theme.SelectedColor);
             this.toolbars = new EditToolbar[this.rowCount];

@@ -85,7 +85,7 @@ namespace App
 
         private WeightDisplay NewDisplay(int i)
         {
-            WeightDisplay display = new WeightDisplay(i + 1, Globals2.Blau100, Globals2.Blau100, Color.White);
+            WeightDisplay display = new WeightDisplay(i + 1, DisplayColors.Blau100, DisplayColors.Blau100, Color.White);
             display.Location = new Point(10 + i % 4 * 210, 10 + i / 4 * 100);
             this.resultPanel.Controls.Add(display);
             return display;

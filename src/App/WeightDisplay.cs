@@ -59,8 +59,8 @@ namespace App
         /// The initial values of mainColor, parameterColor and backgroundColor are always replaced
         /// by the constructor arguments.
         /// </summary>
-        Color mainColor = Color.FromArgb(0, 124, 176);
-        Color parameterColor = Globals2.Blau100;
+        Color mainColor = DisplayColors.Blau100;
+        Color parameterColor = DisplayColors.Blau100;
         Color backgroundColor = Color.Azure;
         Color valueBackgroundColor = Color.Snow;
         Color selectedBackgroundColor = Color.Azure;
@@ -85,7 +85,7 @@ namespace App
         RectangleF selectionRect = new RectangleF(0, 0, 0, 0);
 
         // Farben
-        Color BorderColor = Globals2.COL_GREY5;
+        Color BorderColor = DisplayColors.COL_GREY5;
 
         int dumpSize = 10;
 

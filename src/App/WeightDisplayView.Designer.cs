@@ -98,7 +98,7 @@ namespace App
         /// </summary>
         internal static WeightDisplay AddDisplay(Control parent, int column, int row)
         {
-            WeightDisplay display = new WeightDisplay(parent.Controls.Count + 1, Globals2.Blau100, Globals2.Blau100, Color.White);
+            WeightDisplay display = new WeightDisplay(parent.Controls.Count + 1, DisplayColors.Blau100, DisplayColors.Blau100, Color.White);
             display.Location = new Point(column * 210, row * 100);
             parent.Controls.Add(display);
             return display;

@@ -20,11 +20,11 @@ namespace App
             this.pnlBottom = new Panel();
             this.btnOk = new Button();
             this.btnCancel = new Button();
-            this.weightDisplay = new WeightDisplay(1, Globals2.Blau100, Globals2.Blau100, Globals2.COL_GREY5);
-            this.tareDisplay = new WeightDisplay(2, Globals2.Blau100, Globals2.Blau100, Globals2.COL_GREY5);
-            this.netDisplay = new WeightDisplay(3, Globals2.Blau100, Globals2.Blau100, Globals2.COL_GREY5);
-            this.grossDisplay = new WeightDisplay(4, Globals2.Blau100, Globals2.Blau100, Globals2.COL_GREY5);
-            this.unitDisplay = new WeightDisplay(5, Globals2.Blau100, Globals2.Blau100, Globals2.COL_GREY5);
+            this.weightDisplay = new WeightDisplay(1, DisplayColors.Blau100, DisplayColors.Blau100, DisplayColors.COL_GREY5);
+            this.tareDisplay = new WeightDisplay(2, DisplayColors.Blau100, DisplayColors.Blau100, DisplayColors.COL_GREY5);
+            this.netDisplay = new WeightDisplay(3, DisplayColors.Blau100, DisplayColors.Blau100, DisplayColors.COL_GREY5);
+            this.grossDisplay = new WeightDisplay(4, DisplayColors.Blau100, DisplayColors.Blau100, DisplayColors.COL_GREY5);
+            this.unitDisplay = new WeightDisplay(5, DisplayColors.Blau100, DisplayColors.Blau100, DisplayColors.COL_GREY5);
             this.statusBadge = new StatusBadge(false, Program.Theme.InputColor, Program.Theme.SelectedColor);
             this.SuspendLayout();
             this.pnlContent.Dock = DockStyle.Fill;
