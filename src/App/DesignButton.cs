@@ -80,31 +80,29 @@ namespace App
         /// Same compare-and-swap retry as the other handler lists, so concurrent adds and removes
         /// are not lost.
         /// </summary>
-        [System.Runtime.CompilerServices.SpecialName]
-        public void AddClickHandler(System.EventHandler value)
+        public void AddClickHandler(EventHandler value)
         {
-            System.EventHandler handler3 = this.clickHandler;
-            System.EventHandler handler2;
+            EventHandler current = this.clickHandler;
+            EventHandler expected;
             do
             {
-                handler2 = handler3;
-                System.EventHandler handler4 = (System.EventHandler)System.Delegate.Combine(handler2, value);
-                handler3 = System.Threading.Interlocked.CompareExchange(ref this.clickHandler, handler4, handler2);
+                expected = current;
+                EventHandler combined = (EventHandler)Delegate.Combine(expected, value);
+                current = System.Threading.Interlocked.CompareExchange(ref this.clickHandler, combined, expected);
             }
-            while ((object)handler3 != (object)handler2);
+            while (!ReferenceEquals(current, expected));
         }
-        [System.Runtime.CompilerServices.SpecialName]
-        public void RemoveClickHandler(System.EventHandler value)
+        public void RemoveClickHandler(EventHandler value)
         {
-            System.EventHandler handler3 = this.clickHandler;
-            System.EventHandler handler2;
+            EventHandler current = this.clickHandler;
+            EventHandler expected;
             do
             {
-                handler2 = handler3;
-                System.EventHandler handler4 = (System.EventHandler)System.Delegate.Remove(handler2, value);
-                handler3 = System.Threading.Interlocked.CompareExchange(ref this.clickHandler, handler4, handler2);
+                expected = current;
+                EventHandler remaining = (EventHandler)Delegate.Remove(expected, value);
+                current = System.Threading.Interlocked.CompareExchange(ref this.clickHandler, remaining, expected);
             }
-            while ((object)handler3 != (object)handler2);
+            while (!ReferenceEquals(current, expected));
         }
         protected override void
             Dispose(bool disposing)

@@ -19,34 +19,32 @@ namespace App
         /// Lock-free add: if another thread swaps the delegate between the read and
         /// CompareExchange, the loop retries with the new value so no subscription is lost.
         /// </summary>
-        [System.Runtime.CompilerServices.SpecialName]
-        public void AddChangedHandler(System.EventHandler value)
+        public void AddChangedHandler(EventHandler value)
         {
-            System.EventHandler handler3 = this.changedHandler;
-            System.EventHandler handler2;
+            EventHandler current = this.changedHandler;
+            EventHandler expected;
             do
             {
-                handler2 = handler3;
-                System.EventHandler handler4 = (System.EventHandler)System.Delegate.Combine(handler2, value);
-                handler3 = System.Threading.Interlocked.CompareExchange(ref this.changedHandler, handler4, handler2);
+                expected = current;
+                EventHandler combined = (EventHandler)Delegate.Combine(expected, value);
+                current = System.Threading.Interlocked.CompareExchange(ref this.changedHandler, combined, expected);
             }
-            while ((object)handler3 != (object)handler2);
+            while (!ReferenceEquals(current, expected));
         }
         /// <summary>
         /// Same retry loop for removal.
         /// </summary>
-        [System.Runtime.CompilerServices.SpecialName]
-        public void RemoveChangedHandler(System.EventHandler value)
+        public void RemoveChangedHandler(EventHandler value)
         {
-            System.EventHandler handler3 = this.changedHandler;
-            System.EventHandler handler2;
+            EventHandler current = this.changedHandler;
+            EventHandler expected;
             do
             {
-                handler2 = handler3;
-                System.EventHandler handler4 = (System.EventHandler)System.Delegate.Remove(handler2, value);
-                handler3 = System.Threading.Interlocked.CompareExchange(ref this.changedHandler, handler4, handler2);
+                expected = current;
+                EventHandler remaining = (EventHandler)Delegate.Remove(expected, value);
+                current = System.Threading.Interlocked.CompareExchange(ref this.changedHandler, remaining, expected);
             }
-            while ((object)handler3 != (object)handler2);
+            while (!ReferenceEquals(current, expected));
         }
         
         /// <summary>
