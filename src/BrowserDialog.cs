@@ -21,10 +21,10 @@ public sealed partial class BrowserDialog: Form {
 		cultureName = culture;
 		titleLabel.Text = title;
 		// The browser and panels stay out of this list.
-		List<Control> a = new List<Control>();
-		a.Add(titleLabel);
-		a.Add(closeButton);
-		LayoutHelper.ApplyTheme(a, 12f);
+		List<Control> controls = new List<Control>();
+		controls.Add(titleLabel);
+		controls.Add(closeButton);
+		LayoutHelper.ApplyTheme(controls, 12f);
 	}
 	protected override void Dispose(bool disposing) {
 		// The container is released only on explicit disposal; the final call runs either way.

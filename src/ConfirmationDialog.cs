@@ -35,13 +35,13 @@ public sealed partial class ConfirmationDialog: Form {
 		optionButton.BackColor = displayOptions.activeLayout.DialogBackColor;
 		optionButton.FlatAppearance.BorderColor = displayOptions.activeLayout.DialogButtonBorderColor;
 		optionButton.FlatAppearance.MouseOverBackColor = displayOptions.activeLayout.DialogButtonBorderColor;
-		List<Control> b = new List<Control>();
-		b.Add(headerLabel);
-		b.Add(messageLabel);
-		b.Add(confirmButton);
-		b.Add(optionButton);
-		b.Add(cancelButton);
-		LayoutHelper.ApplyTheme(b, 12.0f);
+		List<Control> controls = new List<Control>();
+		controls.Add(headerLabel);
+		controls.Add(messageLabel);
+		controls.Add(confirmButton);
+		controls.Add(optionButton);
+		controls.Add(cancelButton);
+		LayoutHelper.ApplyTheme(controls, 12.0f);
 	}
 	protected override void Dispose(bool disposing) {
 		if (disposing && components != null) {
