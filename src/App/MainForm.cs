@@ -423,7 +423,7 @@ namespace App
             UpdateLayout();
             LogStartup("Form1_Load");
 
-            string port = Registry.GetValue("HKEY_CURRENT_USER\\Software\\Weltevia\\ScalesLibrary", "SelectedPort", "[automatic_first]") as string;
+            string port = Registry.GetValue(ScalesRegistryKey, "SelectedPort", SessionController.AutomaticPort) as string;
             if (port != null)
             {
                 selectedPort = port;

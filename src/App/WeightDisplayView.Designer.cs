@@ -137,7 +137,7 @@ namespace App
         {
             int[] w = new int[4];
             Array.Copy(weights, w, Math.Min(4, weights.Length));
-            int[] sums = { w[FrontLeft], w[FrontRight], w[RearLeft], w[RearRight], w[FrontLeft] + w[FrontRight], w[RearLeft] + w[RearRight], w[FrontLeft] + w[RearLeft], w[FrontRight] + w[RearRight], w[0] + w[1] + w[2] + w[3] };
+            int[] sums = { w[FrontLeft], w[FrontRight], w[RearLeft], w[RearRight], w[FrontLeft] + w[FrontRight], w[RearLeft] + w[RearRight], w[FrontLeft] + w[RearLeft], w[FrontRight] + w[RearRight], w[FrontLeft] + w[FrontRight] + w[RearLeft] + w[RearRight] };
             for (int i = 0; i < sums.Length; i++)
                 displays[i].SetWeight(sums[i], unitSymbol, unitFactor, decimals);
             return sums;
