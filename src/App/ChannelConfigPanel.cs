@@ -46,9 +46,9 @@ namespace App
         string Init_FeedbackRetry = "Wiederhole Konfigurationsanfrage";
         string Init_FeedbackFail = "Konfigurationsanfrage fehlgeschlagen";
 
-        // Uhr stellen
-        string TimeSetConfirm = "ACHTUNG! Der USB/Seriell-Adapter an Port {PortName} wird auf Kanal {Channel} konfiguriert!" + "\n\nDie angebundenen Wiegesystem müssen auf den gleichen Kanal eingestellt werden." + "\n\nNach dem senden der Konfiguration dauert es etwa 10-15 Sekunden, bis die Wiegesoftware die Änderung erkennt...";
-        string TimeSetConfirmTitle = "Funkkanal einstellen";
+        // Funkkanal einstellen
+        string ChannelSetConfirm = "ACHTUNG! Der USB/Seriell-Adapter an Port {PortName} wird auf Kanal {Channel} konfiguriert!" + "\n\nDie angebundenen Wiegesystem müssen auf den gleichen Kanal eingestellt werden." + "\n\nNach dem senden der Konfiguration dauert es etwa 10-15 Sekunden, bis die Wiegesoftware die Änderung erkennt...";
+        string ChannelSetConfirmTitle = "Funkkanal einstellen";
 
         string IntValue = "Ganzzahl";
         string DigitValue1 = "Eine Dezimalstelle";
@@ -162,7 +162,7 @@ namespace App
             int channel = ComboBox_FunkID.SelectedIndex; // startet mit 1
 
             // Confirmation for Port & Channel
-            if (MessageBox.Show(TimeSetConfirm.Replace("{PortName}", portname).Replace("{Channel}", channel.ToString()).Replace("{nl}", Environment.NewLine), TimeSetConfirmTitle, MessageBoxButtons.YesNo) == DialogResult.No)
+            if (MessageBox.Show(ChannelSetConfirm.Replace("{PortName}", portname).Replace("{Channel}", channel.ToString()).Replace("{nl}", Environment.NewLine), ChannelSetConfirmTitle, MessageBoxButtons.YesNo) == DialogResult.No)
                 return;
 
             Panel_Progress.Show();

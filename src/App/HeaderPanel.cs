@@ -6,7 +6,7 @@ namespace App
     {
         /// <summary>
         /// Header screen built hidden by ChannelConfigPanel, docked to fill it, from the shared
-        /// display options and bitmap container.
+        /// display options and translator.
         /// </summary>
         private string headerText;
         private string subText;
