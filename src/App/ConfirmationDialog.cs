@@ -16,7 +16,7 @@ public sealed partial class ConfirmationDialog: Form {
 	private Panel spacerPanel;
 	private Button confirmButton;
 	private Button cancelButton;
-	public ConfirmationDialog(App.Translator translator, DisplayOptions options) {
+	public ConfirmationDialog(Translator translator, DisplayOptions options) {
 		// Assigned before InitializeComponent() runs, unlike the other dialogs, so both are already set if it
 		// reads them.
 		this.translator = translator;

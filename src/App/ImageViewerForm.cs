@@ -35,7 +35,7 @@ public sealed partial class ImageViewerForm: Form {
 	private Panel topPanel;
 	private Panel outerPanel;
 	private Panel bottomPanel;
-	public ImageViewerForm(App.Translator translator, string path, string text, DisplayOptions options) {
+	public ImageViewerForm(Translator translator, string path, string text, DisplayOptions options) {
 		InitializeComponent();
 		displayOptions = options;
 		this.translator = translator;
